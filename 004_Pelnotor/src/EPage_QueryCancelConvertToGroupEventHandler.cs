@@ -1,0 +1,12 @@
+namespace Pelnotor
+{
+    using System.Diagnostics.CodeAnalysis;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// Returning true cancels the group conversion; the bool is passed back to the application.
+    /// </summary>
+    [ComVisible(false)]
+    public delegate bool EPage_QueryCancelConvertToGroupEventHandler([In, MarshalAs(UnmanagedType.Interface)] Pelnotor.Selection Selection);
+}

@@ -1,0 +1,12 @@
+namespace VisOcx
+{
+    using System.Runtime.InteropServices;
+    
+    
+    /// <summary>
+    /// The document arrives as a COM interface pointer marshaled to the Pelnotor.Document wrapper.
+    /// </summary>
+    [TypeLibType(((short) (16)))]
+    [ComVisible(false)]
+    public delegate void EVisOcx_DocumentChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Document doc);
+}

@@ -1,0 +1,12 @@
+namespace VisOcx
+{
+    using System.Runtime.InteropServices;
+    
+    
+    /// <summary>
+    /// The bool return lets the host answer the close query for this document.
+    /// </summary>
+    [TypeLibType(((short) (16)))]
+    [ComVisible(false)]
+    public delegate bool EVisOcx_QueryCancelDocumentCloseEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Document doc);
+}

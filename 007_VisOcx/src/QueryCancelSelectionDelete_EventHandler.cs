@@ -1,0 +1,12 @@
+namespace VisOcx
+{
+    using System.Runtime.InteropServices;
+    
+    
+    /// <summary>
+    /// This handler receives the whole selection, not individual shapes.
+    /// </summary>
+    [TypeLibType(((short) (16)))]
+    [ComVisible(false)]
+    public delegate bool EVisOcx_QueryCancelSelectionDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Selection selection);
+}

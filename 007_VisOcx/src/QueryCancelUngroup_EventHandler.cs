@@ -1,0 +1,12 @@
+namespace VisOcx
+{
+    using System.Runtime.InteropServices;
+    
+    
+    /// <summary>
+    /// It takes a Selection, like QueryCancelConvertToGroup.
+    /// </summary>
+    [TypeLibType(((short) (16)))]
+    [ComVisible(false)]
+    public delegate bool EVisOcx_QueryCancelUngroupEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Selection selection);
+}

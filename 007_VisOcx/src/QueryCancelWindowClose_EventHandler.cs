@@ -1,0 +1,12 @@
+namespace VisOcx
+{
+    using System.Runtime.InteropServices;
+    
+    
+    /// <summary>
+    /// The bool return answers the window close query.
+    /// </summary>
+    [TypeLibType(((short) (16)))]
+    [ComVisible(false)]
+    public delegate bool EVisOcx_QueryCancelWindowCloseEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Window Window);
+}

@@ -1,0 +1,13 @@
+namespace VisOcx
+{
+    using System.Runtime.InteropServices;
+    
+    
+    /// <summary>
+    /// This is the counterpart of the DesignModeEntered handler and takes the same Document
+    /// parameter.
+    /// </summary>
+    [TypeLibType(((short) (16)))]
+    [ComVisible(false)]
+    public delegate void EVisOcx_RunModeEnteredEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Document doc);
+}

@@ -1,0 +1,12 @@
+namespace VisOcx
+{
+    using System.Runtime.InteropServices;
+    
+    
+    /// <summary>
+    /// This is a void notification paired with QueryCancelWindowClose.
+    /// </summary>
+    [TypeLibType(((short) (16)))]
+    [ComVisible(false)]
+    public delegate void EVisOcx_WindowCloseCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Window Window);
+}

@@ -1,0 +1,12 @@
+namespace ThreatModeling.CustomSVG.svg
+{
+	// <a> element
+	public class AnchorPresenter : ContainerPresenter
+	{
+		// Constructors
+		public AnchorPresenter(ContainerPresenter parent,Anchor a) :
+			base(parent,a)
+		{
+		}
+	}
+}
