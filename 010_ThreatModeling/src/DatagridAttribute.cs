@@ -65,7 +65,7 @@ namespace ThreatModeling
 		/// </summary>
 		private String[] _Order = null;
 		
-		public TmDgColumnOrderAttribute(String[] Ordering) 
+		public TmDgColumnOrderAttribute(params String[] Ordering) 
 		{
 			this._Order = Ordering;
 		}

@@ -40,6 +40,23 @@ namespace ThreatModeling.TT
 
 		#endregion
 
+		public ThreatTree()
+		{
+			ChangeListenerArrayList children = new ChangeListenerArrayList();
+			handler = new EventHandler(ChangeHandler);
+			children.ObjectAdded += new ChangeListenerAddRemoveEventHandler(ThreatTree_ObjectAdded);
+			children.ObjectEvent += new TMObjectEventHandler(ThreatTree_ObjectEvent);
+			children.Changed += handler;
+			children.Handler = handler;
+			_Children = children;
+		}
+
+		public ThreatTree(String Name, String Description) : this()
+		{
+			_Name = Name;
+			_Description = Description;
+		}
+
 		#region Properties
 
         /// <summary>

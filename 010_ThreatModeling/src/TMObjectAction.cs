@@ -1,0 +1,12 @@
+using System;
+
+namespace ThreatModeling
+{
+	public enum TMObjectAction
+	{
+		None,
+		ObjectAdded,
+		ObjectRemoved,
+		ObjectChanged
+	};
+}
