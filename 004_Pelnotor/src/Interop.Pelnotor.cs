@@ -7,57 +7,46 @@ namespace Pelnotor {
     /// is used only on the managed side to subscribe to EPages events.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_BeforeSelectionDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_BeforeShapeDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_BeforeShapeTextEditEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_CellChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Cell Cell) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_ConnectionsAddedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Connects Connects) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_ConnectionsDeletedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Connects Connects) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_ConvertToGroupCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_FormulaChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Cell Cell) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_PageAddedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Page Page) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_PageChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Page Page) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_PageDeleteCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Page Page) ;
     
     
@@ -66,7 +55,6 @@ namespace Pelnotor {
     /// EPages handler here is void.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate bool EPages_QueryCancelConvertToGroupEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
@@ -75,57 +63,46 @@ namespace Pelnotor {
     /// EPages_PageDeleteCanceledEventHandler.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate bool EPages_QueryCancelPageDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Page Page) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate bool EPages_QueryCancelSelectionDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate bool EPages_QueryCancelUngroupEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_SelectionAddedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_SelectionDeleteCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_ShapeAddedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_ShapeChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_ShapeExitedTextEditEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_ShapeParentChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_TextChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EPages_UngroupCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
 
     /// <summary>
@@ -158,12 +135,10 @@ namespace Pelnotor {
     /// an interface, and a void return.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void ERow_CellChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Cell Cell) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void ERow_FormulaChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Cell Cell) ;
 
     [System.Runtime.InteropServices.ComImport()]
@@ -184,12 +159,10 @@ namespace Pelnotor {
     /// section and on a row stay distinct.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void ESection_CellChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Cell Cell) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void ESection_FormulaChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Cell Cell) ;
 
     [System.Runtime.InteropServices.ComImport()]
@@ -268,32 +241,26 @@ namespace Pelnotor {
     /// same name. Keep these in step when either side changes.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_BeforeSelectionDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_BeforeShapeDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_BeforeShapeTextEditEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_CellChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Cell Cell) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_ConvertToGroupCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_FormulaChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Cell Cell) ;
     
     
@@ -302,7 +269,6 @@ namespace Pelnotor {
     /// that member.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate bool EShape_QueryCancelConvertToGroupEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
@@ -310,7 +276,6 @@ namespace Pelnotor {
     /// This returns bool to match EShape.QueryCancelSelectionDelete.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate bool EShape_QueryCancelSelectionDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
@@ -318,47 +283,38 @@ namespace Pelnotor {
     /// This returns bool to match EShape.QueryCancelUngroup.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate bool EShape_QueryCancelUngroupEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_SelectionAddedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_SelectionDeleteCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_ShapeAddedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_ShapeChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_ShapeExitedTextEditEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_ShapeParentChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_TextChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Shape Shape) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EShape_UngroupCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Selection Selection) ;
 
     [System.Runtime.InteropServices.ComImport()]
@@ -389,7 +345,6 @@ namespace Pelnotor {
     /// shape handlers take a Shape or Selection.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EStyle_BeforeStyleDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Style Style) ;
     
     
@@ -398,16 +353,13 @@ namespace Pelnotor {
     /// are void.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate bool EStyle_QueryCancelStyleDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Style Style) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EStyle_StyleChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Style Style) ;
     
     
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     public delegate void EStyle_StyleDeleteCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Style Style) ;
 }

@@ -139,40 +139,29 @@ namespace Pelnotor
     /// per event. ComVisible(false) keeps them out of any exported type library, and the parameter
     /// marshaling must match the interface member it stands for.
     /// </summary>
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void EDocuments_BeforeDocumentCloseEventHandler([In, MarshalAs(UnmanagedType.Interface)] Document doc);
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void EDocuments_BeforeDocumentSaveAsEventHandler([In, MarshalAs(UnmanagedType.Interface)] Document doc);
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void EDocuments_BeforeDocumentSaveEventHandler([In, MarshalAs(UnmanagedType.Interface)] Document doc);
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void EDocuments_BeforeMasterDeleteEventHandler([In, MarshalAs(UnmanagedType.Interface)] Master Master);
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void EDocuments_BeforePageDeleteEventHandler([In, MarshalAs(UnmanagedType.Interface)] Page Page);
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void EDocuments_BeforeSelectionDeleteEventHandler([In, MarshalAs(UnmanagedType.Interface)] Selection Selection);
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void EDocuments_BeforeShapeDeleteEventHandler([In, MarshalAs(UnmanagedType.Interface)] Shape Shape);
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void EDocuments_BeforeShapeTextEditEventHandler([In, MarshalAs(UnmanagedType.Interface)] Shape Shape);
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void EDocuments_BeforeStyleDeleteEventHandler([In, MarshalAs(UnmanagedType.Interface)] Style Style);
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void EDocuments_CellChangedEventHandler([In, MarshalAs(UnmanagedType.Interface)] Cell Cell);
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void EDocuments_ConnectionsAddedEventHandler([In, MarshalAs(UnmanagedType.Interface)] Connects Connects);
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void EDocuments_ConnectionsDeletedEventHandler([In, MarshalAs(UnmanagedType.Interface)] Connects Connects);
 
     /// <summary>
@@ -180,46 +169,38 @@ namespace Pelnotor
     /// passed back as the cancel result. Changing the return type to void would drop that answer.
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate bool EDocument_QueryCancelMasterDeleteEventHandler([MarshalAs(UnmanagedType.Interface), In] Master Master);
 
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate bool EDocument_QueryCancelPageDeleteEventHandler([In, MarshalAs(UnmanagedType.Interface)] Page Page);
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate bool EDocument_QueryCancelUngroupEventHandler([In, MarshalAs(UnmanagedType.Interface)] Selection Selection);
 
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate bool EDocument_QueryCancelSelectionDeleteEventHandler([In, MarshalAs(UnmanagedType.Interface)] Selection Selection);
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate bool EDocument_QueryCancelStyleDeleteEventHandler([In, MarshalAs(UnmanagedType.Interface)] Style Style);
 
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void EDocument_RunModeEnteredEventHandler([In, MarshalAs(UnmanagedType.Interface)] Document doc);
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void EDocument_SelectionDeleteCanceledEventHandler([In, MarshalAs(UnmanagedType.Interface)] Selection Selection);
     /// <summary>
     /// The prefix on these delegate names differs from the interface name EDocuments; the names
     /// stand as declared and code elsewhere refers to them by these exact names.
     /// </summary>
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void EDocument_ShapeAddedEventHandler([In, MarshalAs(UnmanagedType.Interface)] Shape Shape);
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void EDocument_ShapeExitedTextEditEventHandler([In, MarshalAs(UnmanagedType.Interface)] Shape Shape);
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void EDocument_ShapeParentChangedEventHandler([In, MarshalAs(UnmanagedType.Interface)] Shape Shape);
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void EDocument_StyleAddedEventHandler([In, MarshalAs(UnmanagedType.Interface)] Style Style);
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void EDocument_StyleChangedEventHandler([In, MarshalAs(UnmanagedType.Interface)] Style Style);
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void EDocument_StyleDeleteCanceledEventHandler([In, MarshalAs(UnmanagedType.Interface)] Style Style);
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void EDocument_UngroupCanceledEventHandler([In, MarshalAs(UnmanagedType.Interface)] Selection Selection);
 }

@@ -7,7 +7,6 @@ namespace VisOcx
     /// Flag 16 is TypeLibTypeFlags.FHidden, and ComVisible(false) keeps this delegate from being
     /// exposed back to COM.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_DesignModeEnteredEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Document doc);
 }

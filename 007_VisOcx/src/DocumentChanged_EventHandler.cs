@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The document arrives as a COM interface pointer marshaled to the Pelnotor.Document wrapper.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_DocumentChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Document doc);
 }

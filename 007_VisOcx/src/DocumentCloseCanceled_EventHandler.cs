@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The same hidden, non-COM-visible delegate pattern as every handler in this namespace.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_DocumentCloseCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Document doc);
 }

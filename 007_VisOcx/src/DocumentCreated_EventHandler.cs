@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// Changing this signature breaks the binding to the control's event interface.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_DocumentCreatedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Document doc);
 }

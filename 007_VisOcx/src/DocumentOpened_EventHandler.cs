@@ -7,7 +7,6 @@ namespace VisOcx
     /// The doc parameter is input only; reassigning it inside a handler has no effect on the
     /// control.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_DocumentOpenedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Document doc);
 }

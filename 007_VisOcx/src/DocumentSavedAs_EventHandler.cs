@@ -7,7 +7,6 @@ namespace VisOcx
     /// The signature is identical to the Saved handler, so the two delegates differ only in which
     /// event binds them.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_DocumentSavedAsEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Document doc);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// Handlers are invoked from the COM event source, not through a .NET event.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_DocumentSavedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Document doc);
 }

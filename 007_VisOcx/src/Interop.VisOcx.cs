@@ -315,57 +315,45 @@ namespace VisOcx
 	/// match the interface member of the same name, or a handler cannot be used for that event.
 	/// </summary>
 	[global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
-	[global::System.Runtime.InteropServices.TypeLibType((short)16)]
 	public delegate void EVisOcx_BeforeDocumentCloseEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Document doc);
 	/// <summary>
 	/// Same signature as the BeforeDocumentSaveAs member: one Document and no return value.
 	/// </summary>
 	[global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
-	[global::System.Runtime.InteropServices.TypeLibType((short)16)]
 	public delegate void EVisOcx_BeforeDocumentSaveAsEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Document doc);
 	/// <summary>
 	/// The attribute order differs from the previous delegate, which has no effect on the compiled
 	/// metadata.
 	/// </summary>
-	[global::System.Runtime.InteropServices.TypeLibType((short)16)]
 	[global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public delegate void EVisOcx_BeforeDocumentSaveEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Document doc);
-	[global::System.Runtime.InteropServices.TypeLibType((short)16)]
 	[global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public delegate void EVisOcx_BeforeMasterDeleteEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Master master);
-	[global::System.Runtime.InteropServices.TypeLibType((short)16)]
 	[global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public delegate void EVisOcx_BeforePageDeleteEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Page page);
 	/// <summary>
 	/// Takes a Selection, matching BeforeSelectionDelete rather than BeforeWindowSelDelete, which
 	/// takes a Window.
 	/// </summary>
-	[global::System.Runtime.InteropServices.TypeLibType((short)16)]
 	[global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public delegate void EVisOcx_BeforeSelectionDeleteEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Selection selection);
 	[global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
-	[global::System.Runtime.InteropServices.TypeLibType((short)16)]
 	public delegate void EVisOcx_BeforeShapeTextEditEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Shape shape);
-	[global::System.Runtime.InteropServices.TypeLibType((short)16)]
 	[global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
 	public delegate void EVisOcx_BeforeStyleDeleteEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Style style);
 	/// <summary>
 	/// The parameter is named Window like its type, as in the interface member.
 	/// </summary>
 	[global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
-	[global::System.Runtime.InteropServices.TypeLibType((short)16)]
 	public delegate void EVisOcx_BeforeWindowClosedEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Window Window);
 	[global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
-	[global::System.Runtime.InteropServices.TypeLibType((short)16)]
 	public delegate void EVisOcx_BeforeWindowPageTurnEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Window Window);
 	[global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
-	[global::System.Runtime.InteropServices.TypeLibType((short)16)]
 	public delegate void EVisOcx_BeforeWindowSelDeleteEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Window Window);
 	/// <summary>
 	/// Matches ConvertToGroupCanceled, which returns void. A handler of this type cannot return a
 	/// result, unlike the QueryCancelConvertToGroup member.
 	/// </summary>
 	[global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
-	[global::System.Runtime.InteropServices.TypeLibType((short)16)]
 	public delegate void EVisOcx_ConvertToGroupCanceledEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Selection selection);
 }

@@ -7,7 +7,6 @@ namespace VisOcx
     /// CancelDefault is both In and Out, so a value the handler sets is marshaled back to the
     /// control.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_KeyDownEventHandler([In()] int KeyCode, [In()] int KeyButtonState, [In()] [Out()] ref bool CancelDefault);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// Unlike KeyDown and KeyUp, this handler gets no KeyButtonState, only the KeyAscii value.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_KeyPressEventHandler([In()] int KeyAscii, [In()] [Out()] ref bool CancelDefault);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// Parameter order must match KeyDown; only the event it binds to differs.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_KeyUpEventHandler([In()] int KeyCode, [In()] int KeyButtonState, [In()] [Out()] ref bool CancelDefault);
 }

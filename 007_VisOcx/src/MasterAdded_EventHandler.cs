@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The master comes in as an interface pointer; the delegate does not copy it.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_MasterAddedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Master master);
 }

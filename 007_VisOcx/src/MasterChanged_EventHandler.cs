@@ -7,7 +7,6 @@ namespace VisOcx
     /// This handler is attributed the same way as MasterAdded, so swapping the two changes only
     /// which event they bind.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_MasterChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Master master);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// This handler is void and returns no veto; the delete cancel has already been decided.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_MasterDeleteCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Master master);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// Same parameter list as MouseDown and MouseUp; keep all three in step.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_MouseMoveEventHandler([In()] int Button, [In()] int KeyButtonState, [In()] double X, [In()] double Y, [In()] [Out()] ref bool CancelDefault);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// Reordering parameters here would misalign the values the control passes.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_MouseUpEventHandler([In()] int Button, [In()] int KeyButtonState, [In()] double X, [In()] double Y, [In()] [Out()] ref bool CancelDefault);
 }

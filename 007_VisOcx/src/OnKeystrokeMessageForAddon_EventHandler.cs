@@ -7,7 +7,6 @@ namespace VisOcx
     /// This handler returns a bool, unlike the void input handlers, and receives the message
     /// wrapped as Pelnotor.MSGWrap.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate bool EVisOcx_OnKeystrokeMessageForAddonEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.MSGWrap MSG);
 }

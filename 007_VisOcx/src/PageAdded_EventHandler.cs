@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The page is passed as an interface marshaled to Pelnotor.Page.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_PageAddedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Page page);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// This signature matches PageAdded; only the event it binds to differs.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_PageChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Page page);
 }

@@ -7,7 +7,6 @@ namespace VisOcx
     /// This is a void notification that follows the QueryCancelPageDelete handler, not a veto
     /// point.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_PageDeleteCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Page page);
 }

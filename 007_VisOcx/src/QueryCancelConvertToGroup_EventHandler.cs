@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The bool return carries the handler's answer back to the control.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate bool EVisOcx_QueryCancelConvertToGroupEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Selection selection);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The bool return lets the host answer the close query for this document.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate bool EVisOcx_QueryCancelDocumentCloseEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Document doc);
 }

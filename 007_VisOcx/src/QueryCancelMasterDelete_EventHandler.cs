@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// This is the bool-returning query counterpart of MasterDeleteCanceled.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate bool EVisOcx_QueryCancelMasterDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Master master);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The bool return is the host's answer to the page delete query.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate bool EVisOcx_QueryCancelPageDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Page page);
 }

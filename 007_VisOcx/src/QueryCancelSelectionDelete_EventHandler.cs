@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// This handler receives the whole selection, not individual shapes.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate bool EVisOcx_QueryCancelSelectionDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Selection selection);
 }

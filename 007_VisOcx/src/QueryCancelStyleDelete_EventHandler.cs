@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The bool return answers the style delete query.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate bool EVisOcx_QueryCancelStyleDeleteEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Style style);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// It takes a Selection, like QueryCancelConvertToGroup.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate bool EVisOcx_QueryCancelUngroupEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Selection selection);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The bool return answers the window close query.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate bool EVisOcx_QueryCancelWindowCloseEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Window Window);
 }

@@ -7,7 +7,6 @@ namespace VisOcx
     /// This is the counterpart of the DesignModeEntered handler and takes the same Document
     /// parameter.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_RunModeEnteredEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Document doc);
 }

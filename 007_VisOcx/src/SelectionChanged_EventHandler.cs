@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// This handler receives the window, not the selection itself.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_SelectionChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Window Window);
 }

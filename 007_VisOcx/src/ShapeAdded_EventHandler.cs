@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The shape comes in as an interface pointer marshaled to Pelnotor.Shape.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_ShapeAddedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Shape shape);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// Only the shape is passed; neither the old nor the new parent is given.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_ShapeParentChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Shape shape);
 }

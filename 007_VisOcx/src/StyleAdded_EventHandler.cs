@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The style is marshaled as an interface to Pelnotor.Style.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_StyleAddedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Style style);
 }

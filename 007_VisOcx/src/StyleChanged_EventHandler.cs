@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The signature matches StyleAdded.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_StyleChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Style style);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// This is a void notification paired with QueryCancelStyleDelete.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_StyleDeleteCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Style style);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// This is a void notification paired with QueryCancelUngroup.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_UngroupCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Selection selection);
 }

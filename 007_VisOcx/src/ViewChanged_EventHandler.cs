@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// This handler takes the Window, so it reports view changes per window.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_ViewChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Window Window);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The parameter is named Window, the same as its type; keep the name when editing.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_WindowActivatedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Window Window);
 }

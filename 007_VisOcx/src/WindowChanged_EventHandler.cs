@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// The signature matches the other Window-based handlers.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_WindowChangedEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Window Window);
 }

@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// This is a void notification paired with QueryCancelWindowClose.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_WindowCloseCanceledEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Window Window);
 }

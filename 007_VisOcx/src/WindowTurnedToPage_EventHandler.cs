@@ -6,7 +6,6 @@ namespace VisOcx
     /// <summary>
     /// Only the window is passed; the page has to be read from it.
     /// </summary>
-    [TypeLibType(((short) (16)))]
     [ComVisible(false)]
     public delegate void EVisOcx_WindowTurnedToPageEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Window Window);
 }
