@@ -7,9 +7,8 @@ namespace Pelnotor
     using stdole;
 
     /// <summary>
-    /// ComVisible(false) keeps this delegate from being exposed to COM clients. TypeLibType(0x10)
-    /// sets the hidden type-library flag. Every delegate in this namespace carries the same two
-    /// attributes, in either order, and the order has no effect.
+    /// ComVisible(false) keeps this delegate from being exposed to COM clients. Every delegate in
+    /// this namespace carries it.
     /// </summary>
     [ComVisible(false)]
     public delegate void EApplication_AfterModalEventHandler([In, MarshalAs(UnmanagedType.Interface)] Pelnotor.Application app);

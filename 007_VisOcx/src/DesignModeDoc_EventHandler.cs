@@ -4,8 +4,7 @@ namespace VisOcx
     
     
     /// <summary>
-    /// Flag 16 is TypeLibTypeFlags.FHidden, and ComVisible(false) keeps this delegate from being
-    /// exposed back to COM.
+    /// ComVisible(false) keeps this delegate from being exposed back to COM.
     /// </summary>
     [ComVisible(false)]
     public delegate void EVisOcx_DesignModeEnteredEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] Pelnotor.Document doc);

@@ -2217,9 +2217,9 @@ namespace VisOcx {
             m_ConnectionPointContainer = (UCOMIConnectionPointContainer)container;
         }
         public void Dispose() {
-            Finalize();
-            // Suppressing finalization after the direct Finalize call keeps the runtime from
-            // running the finalizer a second time for this object.
+            UnadviseAll();
+            // Suppressing finalization after UnadviseAll keeps the finalizer from running it a
+            // second time for this object.
             GC.SuppressFinalize(this);
         }
     }

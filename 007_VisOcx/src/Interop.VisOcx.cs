@@ -311,7 +311,7 @@ namespace VisOcx
 	}
 	/// <summary>
 	/// These delegate types describe handlers for single events. ComVisible false keeps them out of
-	/// COM registration, and TypeLibType 16 is TypeLibTypeFlags.FHidden. Their parameter lists must
+	/// COM registration. Their parameter lists must
 	/// match the interface member of the same name, or a handler cannot be used for that event.
 	/// </summary>
 	[global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
