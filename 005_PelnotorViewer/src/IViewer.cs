@@ -14,6 +14,18 @@ namespace PelnotorViewer
     [ComImport]
     public interface IViewer
     {
+        [DispId(-501)]
+        uint BackColor { [return: ComAliasName("stdole.OLE_COLOR")] get; [param: In, ComAliasName("stdole.OLE_COLOR")] set; }
+        [DispId(1)]
+        bool AlertsEnabled { get; set; }
+        [DispId(2)]
+        int BuildNumber { get; }
+        [DispId(3)]
+        bool ContextMenuEnabled { get; set; }
+        [DispId(4)]
+        int CurrentPageIndex { get; set; }
+        [DispId(5), TypeLibFunc(TypeLibFuncFlags.FBindable | TypeLibFuncFlags.FRequestEdit)]
+        int get_CustomPropertyCount([In] int ShapeIndex);
         /// <summary>
         /// Indexed properties are declared as explicit get_/set_ methods because C# cannot express
         /// COM properties with parameters. The DispId and the vtable slot keep them tied to the
@@ -25,19 +37,59 @@ namespace PelnotorViewer
         [DispId(7), TypeLibFunc(TypeLibFuncFlags.FBindable | TypeLibFuncFlags.FRequestEdit)]
         [return: MarshalAs(UnmanagedType.BStr)]
         string get_CustomPropertyValue([In] int ShapeIndex, [In] int PropertyIndex);
+        [DispId(8)]
+        bool DocumentLoaded { get; }
+        [DispId(9)]
+        bool GridVisible { get; set; }
+        [DispId(10)]
+        bool HighQualityRender { get; set; }
         [DispId(11), TypeLibFunc(TypeLibFuncFlags.FBindable | TypeLibFuncFlags.FRequestEdit)]
         [return: MarshalAs(UnmanagedType.BStr)]
         string get_HyperlinkAddress([In] int ShapeIndex, [In] int HyperlinkIndex);
         [DispId(12), TypeLibFunc(TypeLibFuncFlags.FBindable | TypeLibFuncFlags.FRequestEdit)]
         int get_HyperlinkCount([In] int ShapeIndex);
+        [DispId(13)]
+        int LastErrorCode { get; }
+        [DispId(14)]
+        int MajorVersionNumber { get; }
+        [DispId(15)]
+        int MinorVersionNumber { get; }
+        [DispId(16)]
+        uint PageColor { [return: ComAliasName("stdole.OLE_COLOR")] get; [param: In, ComAliasName("stdole.OLE_COLOR")] set; }
+        [DispId(17)]
+        int PageCount { get; }
         [DispId(0x12), TypeLibFunc(TypeLibFuncFlags.FBindable | TypeLibFuncFlags.FRequestEdit)]
         [return: MarshalAs(UnmanagedType.BStr)]
         string get_PageName([In] int PageIndex);
+        [DispId(19)]
+        bool PageVisible { get; set; }
+        [DispId(20)]
+        bool PropertyDialogEnabled { get; set; }
+        [DispId(21)]
+        bool ScrollbarsVisible { get; set; }
+        [DispId(22)]
+        int SelectedShapeIndex { get; }
         [DispId(0x17), TypeLibFunc(TypeLibFuncFlags.FBindable | TypeLibFuncFlags.FRequestEdit)]
         int get_ShapeAtPoint([In] int X, [In] int Y);
+        [DispId(24)]
+        int ShapeCount { get; }
         [DispId(0x19), TypeLibFunc(TypeLibFuncFlags.FBindable | TypeLibFuncFlags.FRequestEdit)]
         [return: MarshalAs(UnmanagedType.BStr)]
         string get_ShapeName([In] int ShapeIndex);
+        [DispId(26)]
+        bool SizeGripVisible { get; set; }
+        [DispId(27)]
+        string SRC { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(28)]
+        bool ToolbarVisible { get; set; }
+        [DispId(29)]
+        double Zoom { get; set; }
+        [DispId(30)]
+        bool PageTabsVisible { get; set; }
+        [DispId(31)]
+        string ToolbarButtons { [return: MarshalAs(UnmanagedType.BStr)] get; [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(32)]
+        bool ToolbarCustomizable { get; set; }
         [DispId(0x6002002c)]
         void DisplayAbout();
         [DispId(0x6002002d)]
@@ -100,6 +152,8 @@ namespace PelnotorViewer
         int get_ShapeIDToIndex([In] int ShapeID);
         [DispId(0x25), TypeLibFunc(TypeLibFuncFlags.FBindable | TypeLibFuncFlags.FRequestEdit)]
         int get_ParentShape([In] int ShapeIndex);
+        [DispId(38)]
+        int LayerCount { get; }
         [DispId(0x27), TypeLibFunc(TypeLibFuncFlags.FBindable | TypeLibFuncFlags.FRequestEdit)]
         [return: MarshalAs(UnmanagedType.BStr)]
         string get_LayerName([In] int LayerIndex);
@@ -143,6 +197,10 @@ namespace PelnotorViewer
         bool get_LayerDeleted([In] int LayerIndex);
         [DispId(0x2d), TypeLibFunc(TypeLibFuncFlags.FBindable | TypeLibFuncFlags.FRequestEdit)]
         int get_SubShapeAtPoint([In] int X, [In] int Y);
+        [DispId(46)]
+        bool MarkupOverlaysVisible { get; set; }
+        [DispId(47)]
+        int ReviewerCount { get; }
         [TypeLibFunc(TypeLibFuncFlags.FBindable | TypeLibFuncFlags.FRequestEdit), DispId(0x30)]
         int get_ReviewerID([In] int ReviewerIndex);
         [TypeLibFunc(TypeLibFuncFlags.FBindable | TypeLibFuncFlags.FRequestEdit), DispId(0x31)]

@@ -702,9 +702,9 @@ internal sealed partial class _IViewerEvents_EventProvider : _IViewerEvents_Even
 
    public void Dispose()
    {
-      // Finalize is called directly here. SuppressFinalize then keeps the runtime from calling it
-      // a second time.
-      Finalize();
+      // UnadviseAll is called directly here. SuppressFinalize then keeps the finalizer from calling
+      // it a second time.
+      UnadviseAll();
       GC.SuppressFinalize(this);
    }
 
