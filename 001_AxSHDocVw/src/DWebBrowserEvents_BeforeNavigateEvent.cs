@@ -1,0 +1,26 @@
+namespace AxSHDocVw
+{
+    /// <summary>
+    /// Carries the coming navigation to BeforeNavigate listeners; a listener may set cancel to
+    /// stop it.
+    /// </summary>
+    public class DWebBrowserEvents_BeforeNavigateEvent
+    {
+        public string uRL;
+        public int flags;
+        public string targetFrameName;
+        public object postData;
+        public string headers;
+        public bool cancel;
+
+        public DWebBrowserEvents_BeforeNavigateEvent(string uRL, int flags, string targetFrameName, object postData, string headers, bool cancel)
+        {
+            this.uRL = uRL;
+            this.flags = flags;
+            this.targetFrameName = targetFrameName;
+            this.postData = postData;
+            this.headers = headers;
+            this.cancel = cancel;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace AxSHDocVw
+{
+    /// <summary>
+    /// Carries a frame's request for a new window to FrameNewWindow listeners; a listener that
+    /// opens the window itself sets processed.
+    /// </summary>
+    public class DWebBrowserEvents_FrameNewWindowEvent
+    {
+        public string uRL;
+        public int flags;
+        public string targetFrameName;
+        public object postData;
+        public string headers;
+        public bool processed;
+
+        public DWebBrowserEvents_FrameNewWindowEvent(string uRL, int flags, string targetFrameName, object postData, string headers, bool processed)
+        {
+            this.uRL = uRL;
+            this.flags = flags;
+            this.targetFrameName = targetFrameName;
+            this.postData = postData;
+            this.headers = headers;
+            this.processed = processed;
+        }
+    }
+}
