@@ -1,10 +1,10 @@
 // Stand-in for the drawing program (Pelnotor), which is not on this machine: a drawing with its pages,
 // shapes and masters, managed and with only the members that are called. A drawing is the bytes of
 // its file. When they are XML (the program's XML drawing form), its Pages/Page, Page/Shapes/Shape and
-// Masters/Master elements are the pages, shapes and masters; deleting one removes its element, and
-// SaveAs writes the XML back. Other bytes (the binary form) cannot be read here: such a drawing is one
-// page holding one shape, its unread content, and SaveAs writes its bytes back unchanged until that
-// shape is deleted. A new drawing is one blank page.
+// Masters/Master elements are the pages, shapes and masters, and deleting one removes its element.
+// Other bytes (the binary form) cannot be read here: such a drawing is one page holding one shape,
+// its unread content. SaveAs writes the file's bytes back unchanged until something is deleted, and
+// the XML that is left after that. A new drawing is one blank page.
 namespace Pelnotor
 {
     using System;
@@ -26,7 +26,7 @@ namespace Pelnotor
 
         private Application application;
         private byte[] bytes;
-        private XmlNode unreadContent;
+        private bool changed = false;
         private XmlDocument xml = new XmlDocument();
         private VisPaperSizes paperSize = VisPaperSizes.visPaperSizeLetter;
         private bool printLandscape = false;
@@ -39,6 +39,7 @@ namespace Pelnotor
         {
             this.application = application;
             this.xml.PreserveWhitespace = true;
+            this.bytes = bytes;
             try
             {
                 if (bytes == null)
@@ -47,10 +48,9 @@ namespace Pelnotor
             }
             catch (XmlException)
             {
-                this.bytes = bytes;
                 this.xml.LoadXml(UnreadDrawing);
-                this.unreadContent = this.xml.SelectSingleNode("/Drawing/Pages/Page/Shapes/Shape");
             }
+            this.xml.NodeRemoved += delegate { this.changed = true; };
         }
 
         public Application Application
@@ -89,10 +89,7 @@ namespace Pelnotor
 
         public void SaveAs(string FileName)
         {
-            XmlNode n = this.unreadContent;
-            while (n != null && n != this.xml)
-                n = n.ParentNode;
-            if (n != null)
+            if (this.bytes != null && !this.changed)
                 File.WriteAllBytes(FileName, this.bytes);
             else this.xml.Save(FileName);
         }
