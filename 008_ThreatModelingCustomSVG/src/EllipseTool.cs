@@ -15,10 +15,7 @@ namespace ThreatModeling.CustomSVG
 		RectangleF bounds;
 		PointF start;
 
-		/// <summary>
-		/// This registers as ToolType.Circle even though it draws ellipses.
-		/// </summary>
-		public EllipseTool(SvgPanel g) : base(g, ToolType.Circle) 
+		public EllipseTool(SvgPanel g) : base(g, ToolType.Ellipse) 
 		{
 		}
 

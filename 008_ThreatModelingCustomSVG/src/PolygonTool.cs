@@ -61,7 +61,8 @@ namespace ThreatModeling.CustomSVG
 		}
 
 		/// <summary>
-		/// AddPolygon closes the figure, so the outline always returns to the first point.
+		/// CloseFigure closes the figure, so the outline always returns to the first point. (Mono's
+		/// AddPolygon would repeat the first point at the end, and the live vertex would not be last.)
 		/// </summary>
 		private void AddPoint(PointF p)
 		{
@@ -70,7 +71,8 @@ namespace ThreatModeling.CustomSVG
 			Array.Copy(polygon.path.PathPoints, 0, newpoints, 0, this.pos);
 			newpoints[pos] = p;
 			polygon.path = new GraphicsPath();
-			polygon.path.AddPolygon(newpoints);
+			polygon.path.AddLines(newpoints);
+			polygon.path.CloseFigure();
 			graphics.Invalidate();
 		}
 

@@ -819,7 +819,7 @@ namespace ThreatModeling.CustomSVG.svg {
                     if (points.Count > 0 && cmd != c)
                     {
                         AddPath(cmd, points, path);
-                        if (c == 'z')
+                        if (c == 'z' || c == 'Z')
                             path.CloseFigure();
                     }
                     cmd = c;
@@ -869,9 +869,13 @@ namespace ThreatModeling.CustomSVG.svg {
         {
             switch (cmd)
             {
+                case 'M':
+                    // A move starts a new figure; its point stays and begins the next run.
+                    shape.StartFigure();
+                    break;
+
                 case 'L':
                 case 'l':
-                case 'M':
                     {
                         if (points.Count > 1)
                         {
