@@ -26,7 +26,7 @@ namespace ThreatModeling.DB
 		/// Reads through to the connection, so it reflects the most recent call made by any method
 		/// of this class.
 		/// </summary>
-		public System.Data.SqlClient.SqlException	LastSqlException
+		public System.Data.Common.DbException	LastSqlException
 		{
 			get
 			{

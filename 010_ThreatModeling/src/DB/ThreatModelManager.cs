@@ -20,7 +20,7 @@ namespace ThreatModeling.DB
                 return _Connection;
             }
         }
-		public System.Data.SqlClient.SqlException LastSqlException
+		public System.Data.Common.DbException LastSqlException
 		{
 			get
 			{

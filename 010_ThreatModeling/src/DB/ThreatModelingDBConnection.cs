@@ -1,18 +1,25 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using System.Data.SqlClient;
+using MySqlConnector;
 
 namespace ThreatModeling.DB
 {
+	/// <summary>
+	/// Runs the program's stored procedures on MariaDB (standing in for SQL Server) through
+	/// MySqlConnector. Callers keep building SqlParameter arrays: each becomes a MySqlParameter of
+	/// the same name, value and direction, and output values are copied back into it.
+	/// </summary>
 	public class ThreatModelingDbConnection
 	{
 		/// <summary>
 		/// Never assigned here, so commands run without a transaction unless a subclass sets it.
 		/// </summary>
-		protected SqlTransaction _Transaction = null;
-		protected SqlException _LastException = null;
+		protected MySqlTransaction _Transaction = null;
+		protected DbException _LastException = null;
 
-		public SqlException LastException 
+		public DbException LastException 
 		{
 			get { return(_LastException); }
 		}
@@ -23,33 +30,103 @@ namespace ThreatModeling.DB
 			{ 
 				string strLastException = "";
 				
-				// Null means the last call raised no SqlException; an exception with no errors
-				// yields an empty string.
+				// Null means the last call raised no database error.
 				if (_LastException == null) return(null);
 				
-				foreach(SqlError se in _LastException.Errors) 
-				{
-					strLastException += se.ToString();
-					strLastException += "\r\n";
-				}
+				strLastException += _LastException.Message;
+				strLastException += "\r\n";
 
 				return strLastException;
 			}
 		}
 
-		protected SqlConnection _Connection = null;
+		protected MySqlConnection _Connection = null;
         protected string _ConnectString = "Persist Security Info=False;Integrated Security=SSPI;database=TM;server=127.0.0.1";
 		protected bool _Connected = false;
 
 		public ThreatModelingDbConnection()
 		{
-			_Connection = new SqlConnection(_ConnectString);
+			_Connection = new MySqlConnection(TranslateConnectString(_ConnectString));
 		}
 
 		public ThreatModelingDbConnection(string ConnectString)
 		{
 			_ConnectString = String.Copy(ConnectString);
-			_Connection = new SqlConnection(_ConnectString);
+			_Connection = new MySqlConnection(TranslateConnectString(_ConnectString));
+		}
+
+		/// <summary>
+		/// Turns the SqlClient-style string the program builds into MySqlConnector's: server and
+		/// database carry over; integrated security means the operating-system user, with no
+		/// password.
+		/// </summary>
+		protected static string TranslateConnectString(string ConnectString)
+		{
+			DbConnectionStringBuilder	sql = new DbConnectionStringBuilder();
+			MySqlConnectionStringBuilder	my = new MySqlConnectionStringBuilder();
+			object						v;
+
+			sql.ConnectionString = ConnectString;
+			if (sql.TryGetValue("server", out v))
+				my.Server = v.ToString();
+			if (sql.TryGetValue("database", out v))
+				my.Database = v.ToString();
+			if (sql.ContainsKey("integrated security"))
+				my.UserID = Environment.UserName;
+			return my.ConnectionString;
+		}
+
+		/// <summary>
+		/// A MySqlParameter with the SqlParameter's name, value and direction; a null value is
+		/// sent as NULL.
+		/// </summary>
+		protected static MySqlParameter ToMySqlParameter(SqlParameter sp)
+		{
+			MySqlParameter mp = new MySqlParameter(sp.ParameterName, sp.Value == null ? DBNull.Value : sp.Value);
+			mp.Direction = sp.Direction;
+			return mp;
+		}
+
+		/// <summary>
+		/// Procedure parameters the caller leaves out are sent as NULL, as SQL Server's "= NULL"
+		/// defaults did.
+		/// </summary>
+		protected void AddMissingParameters(MySqlCommand cmd)
+		{
+			MySqlCommand	derived = new MySqlCommand(cmd.CommandText, _Connection);
+
+			derived.CommandType = CommandType.StoredProcedure;
+			MySqlCommandBuilder.DeriveParameters(derived);
+			foreach (MySqlParameter dp in derived.Parameters)
+			{
+				if (!cmd.Parameters.Contains(dp.ParameterName))
+				{
+					MySqlParameter mp = new MySqlParameter(dp.ParameterName, DBNull.Value);
+					mp.Direction = dp.Direction;
+					cmd.Parameters.Add(mp);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Copies output values back into the caller's parameters, as the SqlClient types they
+		/// were declared with (Guid for UniqueIdentifier, bool for Bit).
+		/// </summary>
+		protected static void CopyOutputValues(MySqlCommand cmd, SqlParameter[] Parameters)
+		{
+			if (Parameters == null)
+				return;
+			foreach (SqlParameter sp in Parameters)
+			{
+				if (sp.Direction == ParameterDirection.Input)
+					continue;
+				object v = cmd.Parameters[sp.ParameterName].Value;
+				if (v != null && !(v is DBNull) && sp.SqlDbType == SqlDbType.UniqueIdentifier && !(v is Guid))
+					v = new Guid(v is byte[] ? System.Text.Encoding.ASCII.GetString((byte[])v) : v.ToString());
+				else if (v != null && !(v is DBNull) && sp.SqlDbType == SqlDbType.Bit)
+					v = Convert.ToBoolean(v);
+				sp.Value = v;
+			}
 		}
 
 		public SqlParameter CreateOutputParameter(string name, 
@@ -71,7 +148,7 @@ namespace ThreatModeling.DB
 				_Connected = true;
 				return true;
 			}
-			catch(SqlException sqlx)
+			catch(DbException sqlx)
 			{
 				_LastException = sqlx;
 			}
@@ -95,7 +172,7 @@ namespace ThreatModeling.DB
 				_Connected = false;
 				return true;
 			}
-			catch(SqlException sqlx)
+			catch(DbException sqlx)
 			{
 				_LastException = sqlx;
 			}	
@@ -135,8 +212,8 @@ namespace ThreatModeling.DB
 
 			try
 			{
-				SqlDataAdapter lpDataAdapter = new SqlDataAdapter();
-				SqlCommand lpSqlCommand = new SqlCommand(ProcName,_Connection);
+				MySqlDataAdapter lpDataAdapter = new MySqlDataAdapter();
+				MySqlCommand lpSqlCommand = new MySqlCommand(ProcName,_Connection);
 				
 				if (_Transaction != null)
 				{
@@ -152,15 +229,17 @@ namespace ThreatModeling.DB
 					// Each parameter object can belong to only one command's collection, so
 					// reusing an array across calls throws once it is already attached.
 					foreach(SqlParameter sp in Parameters)
-						lpSqlCommand.Parameters.Add(sp);
+						lpSqlCommand.Parameters.Add(ToMySqlParameter(sp));
 				}
+				AddMissingParameters(lpSqlCommand);
 
 				lpDataAdapter.SelectCommand = lpSqlCommand;
 				lpDataAdapter.Fill(ds);
+				CopyOutputValues(lpSqlCommand, Parameters);
 
 				return ds;
 			}
-			catch(SqlException sqlx)
+			catch(DbException sqlx)
 			{
 				_LastException = sqlx;
 			}	
@@ -181,28 +260,30 @@ namespace ThreatModeling.DB
 						
 			// Built before the try block, so an exception from adding parameters is not recorded
 			// in LastException.
-			SqlCommand lpSqlCommand = new SqlCommand(ProcName,_Connection);
+			MySqlCommand lpSqlCommand = new MySqlCommand(ProcName,_Connection);
 			lpSqlCommand.CommandType = CommandType.StoredProcedure;
 
 			// add parameters if they are there
 			if (Parameters != null)
 			{
 				foreach(SqlParameter sp in Parameters)
-					lpSqlCommand.Parameters.Add(sp);
+					lpSqlCommand.Parameters.Add(ToMySqlParameter(sp));
 			}
 
 			try 
 			{
+				AddMissingParameters(lpSqlCommand);
 				if (_Transaction != null)
 				{
 					lpSqlCommand.Transaction = _Transaction;
 				}
 
 				lpSqlCommand.ExecuteNonQuery();
+				CopyOutputValues(lpSqlCommand, Parameters);
 
 				return true;
 			}
-			catch (SqlException sqlx)
+			catch (DbException sqlx)
 			{
 				_LastException = sqlx;
 			}

@@ -16,7 +16,7 @@ namespace ThreatModeling.DB
 	{
 		private ThreatModelingDbConnection _Connection;
 
-		public SqlException LastSqlException { get { return _Connection.LastException; } }
+		public System.Data.Common.DbException LastSqlException { get { return _Connection.LastException; } }
 		public string StrLastSqlException { get { return _Connection.StrLastException; } }
 
 		public UserManager()
