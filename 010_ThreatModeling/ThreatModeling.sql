@@ -192,9 +192,12 @@ END //
 
 -- ---------------------------------------------------------------- Milestones
 
+-- Adding a milestone that is already stored updates it: UploadMissingMilestoneNodes compares with
+-- products read by GetTreeFromDb, which carry no milestones, so it adds every milestone again.
 CREATE OR REPLACE PROCEDURE TM_SafeAddMilestone(name VARCHAR(255), product VARCHAR(255), guid CHAR(36))
 BEGIN
-  INSERT INTO Milestones (ID, Name, Product) VALUES (guid, name, product);
+  INSERT INTO Milestones (ID, Name, Product) VALUES (guid, name, product)
+    ON DUPLICATE KEY UPDATE Milestones.Name = name, Milestones.Product = product;
 END //
 
 CREATE OR REPLACE PROCEDURE TM_SafeRemoveMilestone(id CHAR(36))

@@ -44,26 +44,28 @@ namespace Security.Tests
 		}
 
 		[Fact]
-		public void ProductTreeIsReadBackUpdatedAndRemovedRecursively()
+		public void ProductTreeIsUploadedReadBackUpdatedAndRemovedRecursively()
 		{
-			FeatureArea f1;
-			ThreatModel tm;
-			Product p = NewProduct(out f1, out tm);
-			FeatureArea f2 = new FeatureArea("F2", "sub");
-			f2.Product = p.Name;
-			ThreatModel top = new ThreatModel();
-			top.Name = "Top";
-			top.Product = p.Name;
-			Milestone m = new Milestone("Beta", p.Name);
-			Assert.True(admin.AddFeatureArea(f2, f1) && admin.AddThreatModel(p.RootFeature, top) && admin.AddMilestone(m));
+			// As DataUtility uploads products: the local tree goes up through UploadMissingProductNodes.
+			Product p = new Product("P" + u, "first");
+			FeatureArea f1 = new FeatureArea("F1", "feature"), f2 = new FeatureArea("F2", "sub");
+			f1.Product = f2.Product = p.Name;
+			ThreatModel tm = new ThreatModel();
+			tm.Name = "Web";
+			tm.Product = p.Name;
+			p.RootFeature.AddChildFeatureArea(f1);
+			f1.AddChildFeatureArea(f2);
+			f1.AddThreatModel(tm);
+			p.Milestones.Add(new Milestone("Beta", p.Name));
+			ArrayList local = new ArrayList { p };
+			Assert.True(admin.UploadMissingProductNodes(local, false), admin.StrLastSqlException);
 
 			Product db = (Product)Assert.Single(admin.GetTreeFromDb(p.Name, true, true));
 			Assert.Equal("first", db.Description);
 			FeatureArea dbf1 = (FeatureArea)Assert.Single(db.ChildFeatures);
 			Assert.Equal("F2", ((FeatureArea)Assert.Single(dbf1.ChildFeatures)).Name);
 			Assert.Equal(tm.Guid, ((ThreatModel)Assert.Single(dbf1.ThreatModels)).Guid);
-			Assert.Equal("Top", ((ThreatModel)Assert.Single(db.ThreatModels)).Name);
-			Assert.Equal(m.Guid, ((Milestone)Assert.Single(admin.GetMilestones(p))).Guid);
+			Assert.Equal("Beta", ((Milestone)Assert.Single(admin.GetMilestones(p))).Name);
 			// GetFeatureAreas parses IsRoot as an integer and asks for each node's parent.
 			FeatureArea[] all = admin.GetFeatureAreas(p).Cast<FeatureArea>().ToArray();
 			Assert.Equal(3, all.Length);
@@ -73,7 +75,7 @@ namespace Security.Tests
 			p.Description = "second";
 			f2.Name = "F2b";
 			tm.Name = "Web2";
-			Assert.True(admin.UpdateProduct(p) && admin.UpdateFeatureArea(f2) && admin.UpdateThreatModel(tm));
+			Assert.True(admin.UploadMissingProductNodes(local, true), admin.StrLastSqlException);
 			Assert.Equal("second", ((Product)admin.GetProducts(p.Name)[0]).Description);
 			Assert.Equal("F2b", ((FeatureArea)Assert.Single(admin.GetChildFeatureAreas(f1))).Name);
 			Assert.Equal("Web2", admin.GetThreatModel(tm.Guid).Name);
@@ -83,7 +85,6 @@ namespace Security.Tests
 			Assert.Empty(admin.GetFeatureAreas(p));
 			Assert.Empty(admin.GetMilestones(p));
 			Assert.Null(admin.GetThreatModel(tm.Guid));
-			Assert.Null(admin.GetThreatModel(top.Guid));
 		}
 
 		[Fact]

@@ -109,8 +109,8 @@ namespace ThreatModeling.DB
 		}
 
 		/// <summary>
-		/// Copies output values back into the caller's parameters, as the SqlClient types they
-		/// were declared with (Guid for UniqueIdentifier, bool for Bit).
+		/// Copies output values back into the caller's parameters; MySqlConnector already gives
+		/// them the procedure's types (Guid for CHAR(36), bool for TINYINT(1)).
 		/// </summary>
 		protected static void CopyOutputValues(MySqlCommand cmd, SqlParameter[] Parameters)
 		{
@@ -118,14 +118,8 @@ namespace ThreatModeling.DB
 				return;
 			foreach (SqlParameter sp in Parameters)
 			{
-				if (sp.Direction == ParameterDirection.Input)
-					continue;
-				object v = cmd.Parameters[sp.ParameterName].Value;
-				if (v != null && !(v is DBNull) && sp.SqlDbType == SqlDbType.UniqueIdentifier && !(v is Guid))
-					v = new Guid(v is byte[] ? System.Text.Encoding.ASCII.GetString((byte[])v) : v.ToString());
-				else if (v != null && !(v is DBNull) && sp.SqlDbType == SqlDbType.Bit)
-					v = Convert.ToBoolean(v);
-				sp.Value = v;
+				if (sp.Direction != ParameterDirection.Input)
+					sp.Value = cmd.Parameters[sp.ParameterName].Value;
 			}
 		}
 
@@ -226,8 +220,6 @@ namespace ThreatModeling.DB
 				// add parameters if they are there
 				if (Parameters != null)
 				{
-					// Each parameter object can belong to only one command's collection, so
-					// reusing an array across calls throws once it is already attached.
 					foreach(SqlParameter sp in Parameters)
 						lpSqlCommand.Parameters.Add(ToMySqlParameter(sp));
 				}
