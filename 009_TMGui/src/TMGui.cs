@@ -9,7 +9,7 @@ using System.Security.Cryptography;
 using Microsoft.Win32;
 
 
-using GraphLayoutControl;
+using GraphLayout;
 
 using ThreatModeling;
 

@@ -164,7 +164,7 @@ namespace TMGui
 			using (MemoryStream mStream = new MemoryStream())
 			{
 				xmlSer.Serialize(mStream, ObjectsConfig);
-				myKey.SetValue ("ObjectsConfig", mStream.GetBuffer() );
+				myKey.SetValue ("ObjectsConfig", mStream.ToArray() );
 			}
 			
 
@@ -302,7 +302,7 @@ namespace TMGui
 			public string	DefaultXslt;
 
 			// recently opened documents
-			private ArrayList _RecentDocuments;
+			private ArrayList _RecentDocuments = new ArrayList();
 			public  IList RecentDocuments
 			{
 				get {return _RecentDocuments;}
@@ -326,7 +326,7 @@ namespace TMGui
 
 
 			// recently opened xslts
-			private ArrayList _RecentXslt;
+			private ArrayList _RecentXslt = new ArrayList();
 			public  IList RecentXslt
 			{
 				get {return _RecentXslt;}
@@ -353,7 +353,7 @@ namespace TMGui
 				set {_UsePelnotorDrawingControl = value;}
 			}private bool _UsePelnotorDrawingControl;
 
-			private ArrayList _DefaultStencils;
+			private ArrayList _DefaultStencils = new ArrayList();
 			public  IList DefaultStencils
 			{
 				get {return _DefaultStencils;}

@@ -356,10 +356,9 @@ namespace TMGui.Controls
 
                 AllowTmToChangeDbCheckBox.Checked = tmData.Config.ObjectsConfig.AllowTmToChangeDb;
                 AutosaveEnabledCheckBox.Checked = tmData.Config.ObjectsConfig.AutoSave;
-                // Setting Value outside the control's Minimum..Maximum range of 1..86400 throws
-                // ArgumentOutOfRangeException, so the stored seconds must already lie in that
-                // range.
-                AutosaveTimeoutNumericUpDown.Value = tmData.Config.ObjectsConfig.AutoSaveSeconds;
+                // The stored seconds are 0 until autosave is first set; the control's range is
+                // 1..86400, so a smaller value shows as its minimum.
+                AutosaveTimeoutNumericUpDown.Value = Math.Max(AutosaveTimeoutNumericUpDown.Minimum, tmData.Config.ObjectsConfig.AutoSaveSeconds);
                 // Both radio buttons sit in the same group box, so checking one unchecks the
                 // other. Because the working-directory line runs last, it wins if both flags are
                 // true. If both flags are false, neither button is checked.

@@ -125,7 +125,7 @@ namespace TMGui.EditGuis
 		private void PelnotorDrawingControlHack_Load(object sender, System.EventArgs e) {
 			// The toolbar is initialized at most once, even if Load fires again.
 			if (!initialized) {
-				toolbar.Initialize((Object)pelnotorDrawingControl);
+				if ((Object)pelnotorDrawingControl is AxHost) toolbar.Initialize((AxHost)(Object)pelnotorDrawingControl);
 			}
 			initialized = true;
 		}

@@ -5,6 +5,7 @@ namespace TMGui.EditGuis
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using ThreatModeling;
+	using DataFlowDiagram = ThreatModeling.DataFlowDiagram;
 
 	/// <summary>
 	/// Summary description for PelnotorViewerDownloadGui.

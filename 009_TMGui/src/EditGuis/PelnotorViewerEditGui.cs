@@ -7,6 +7,7 @@ namespace TMGui.EditGuis
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using ThreatModeling;
+	using DataFlowDiagram = ThreatModeling.DataFlowDiagram;
 	using Microsoft.Win32;
 
 	/// <summary>
@@ -54,7 +55,7 @@ namespace TMGui.EditGuis
 				{
 					// Undoes the subscription made on load, so the config no longer refers to this
 					// disposed control.
-					tmData.Config.ObjectsConfig.FontChanged -= new ThreatModeling.FontEventHandler(ObjectsConfig_FontChanged);
+					tmData.Config.ObjectsConfig.FontChanged -= new FontEventHandler(ObjectsConfig_FontChanged);
 				}
 				// UnloadDfd runs only while the control is still attached to a parent.
 				if (this.Parent != null)
@@ -460,11 +461,11 @@ namespace TMGui.EditGuis
 				{
 					ctl.Font = tmData.Config.ObjectsConfig.Font;
 				}
-				tmData.Config.ObjectsConfig.FontChanged += new ThreatModeling.FontEventHandler(ObjectsConfig_FontChanged);
+				tmData.Config.ObjectsConfig.FontChanged += new FontEventHandler(ObjectsConfig_FontChanged);
 			}
 		}
 
-		private void ObjectsConfig_FontChanged(object sender, ThreatModeling.FontEventArgs e)
+		private void ObjectsConfig_FontChanged(object sender, FontEventArgs e)
 		{
 			foreach (Control ctl in Controls)
 			{

@@ -1,0 +1,4 @@
+namespace TMGui.StatusForms
+{
+	// TMDocumentHelper imports this namespace; none of its forms is used.
+}
