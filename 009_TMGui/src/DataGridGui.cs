@@ -45,10 +45,9 @@ namespace TMGui
 
 			TmDgTableNameAttribute tableName = (TmDgTableNameAttribute)Attribute.GetCustomAttribute(ta.ObjectType, typeof(TmDgTableNameAttribute));
 			list = new GridList(ta.ObjectType, tableName != null ? tableName.TableName : ta.ObjectType.Name);
-			list.AddRange(ta.Array);
 			DataGrid.CaptionText = list.GetListName(null);
 			DataGrid.TableStyles.Add(CreateTableStyle());
-			DataGrid.DataSource = list;
+			RefreshRows();
 		}
 
 		/// <summary>
@@ -256,13 +255,14 @@ namespace TMGui
 		}
 
 		/// <summary>
-		/// Reads the node's list again after objects were added or removed.
+		/// Reads the node's list again after objects were added or removed; the grid is bound to the
+		/// new copy.
 		/// </summary>
 		private void RefreshRows()
 		{
-			list.Clear();
+			list = new GridList(ta.ObjectType, list.GetListName(null));
 			list.AddRange(ta.Array);
-			((CurrencyManager)DataGrid.BindingContext[list]).Refresh();
+			DataGrid.DataSource = list;
 		}
 
 		private ArrayList SelectedObjects()

@@ -103,16 +103,8 @@ namespace TMGui
 			InitializeComponent();
 			this.regConfig = config;
 			TMRegistryConfig.KnownConfig kc = config.ObjectsConfig;
-
-			// A first run has no stored placement and keeps the designer's size.
 			if (!kc.Size.IsEmpty)
-			{
 				this.StartPosition = FormStartPosition.Manual;
-				this.Location = kc.Location;
-				this.Size = kc.Size;
-				if (kc.WindowState != FormWindowState.Minimized)
-					this.WindowState = kc.WindowState;
-			}
 			if (kc.Font != null)
 				TreeView.Font = kc.Font;
 			kc.FontChanged += new FontEventHandler(ObjectsConfig_FontChanged);
@@ -667,6 +659,7 @@ namespace TMGui
 			this.Name = "TMGuiMainForm";
 			this.Text = "Threat Modeling";
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.TMGuiMainForm_Closing);
+			this.Load += new System.EventHandler(this.TMGuiMainForm_Load);
 			this.ResumeLayout(false);
 
 		}
@@ -882,6 +875,21 @@ namespace TMGui
 		#endregion
 
 		#region Event Handlers
+		/// <summary>
+		/// The stored placement is set once the form has scaled itself to its font, so it is kept
+		/// as it was; a first run has none and keeps the designer's size.
+		/// </summary>
+		private void TMGuiMainForm_Load(object sender, System.EventArgs e)
+		{
+			TMRegistryConfig.KnownConfig kc = regConfig.ObjectsConfig;
+			if (kc.Size.IsEmpty)
+				return;
+			this.Location = kc.Location;
+			this.Size = kc.Size;
+			if (kc.WindowState != FormWindowState.Minimized)
+				this.WindowState = kc.WindowState;
+		}
+
 		private void TreeView_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
 			ShowEditor(e.Node);

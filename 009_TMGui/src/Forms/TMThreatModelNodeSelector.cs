@@ -15,6 +15,7 @@ namespace TMGui.Forms
 		#region private data
 		private Type wanted;
 		private bool closeOnDoubleClick = false;
+		private object selectedObject = null;
 		private System.Windows.Forms.TreeView TreeView;
 		private System.Windows.Forms.Panel ButtonPanel;
 		private System.Windows.Forms.Button OkButton;
@@ -44,22 +45,13 @@ namespace TMGui.Forms
 		}
 
 		/// <summary>
-		/// The selected node's object when it is of the wanted type, else null. Setting it selects the
-		/// node that holds the object.
+		/// The selected node's object when it is of the wanted type, else null; it stays readable
+		/// after the dialog has closed. Setting it selects the node that holds the object.
 		/// </summary>
 		public object SelectedObject
 		{
-			get
-			{
-				TreeNode tn = TreeView.SelectedNode;
-				if (tn != null && wanted.IsInstanceOfType(tn.Tag))
-					return tn.Tag;
-				return null;
-			}
-			set
-			{
-				TreeView.SelectedNode = FindNode(TreeView.Nodes, value);
-			}
+			get { return selectedObject; }
+			set { TreeView.SelectedNode = FindNode(TreeView.Nodes, value); }
 		}
 		#endregion
 
@@ -162,7 +154,8 @@ namespace TMGui.Forms
 		#region Event Handlers
 		private void TreeView_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
-			OkButton.Enabled = SelectedObject != null;
+			selectedObject = e.Node != null && wanted.IsInstanceOfType(e.Node.Tag) ? e.Node.Tag : null;
+			OkButton.Enabled = selectedObject != null;
 		}
 
 		private void TreeView_DoubleClick(object sender, System.EventArgs e)
