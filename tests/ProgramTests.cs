@@ -29,7 +29,7 @@ namespace Security.Tests
 
 		static TMGuiMainForm Start()
 		{
-			return Start(@"Software\Security\Tests\" + Guid.NewGuid());
+			return Start(@"Software\Security\Tests");
 		}
 
 		static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
@@ -65,6 +65,7 @@ namespace Security.Tests
 			Assert.Equal(new Size(700, 500), f.Size);
 			Assert.Equal(new object[] { "a.tmd" }, new ArrayList(f.Config.ObjectsConfig.RecentDocuments).ToArray());
 			f.Close();
+			Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(key);
 		}
 
 		[Fact]
@@ -115,7 +116,12 @@ namespace Security.Tests
 			Assert.Equal(new object[] { "Builtin", "Pelnotor" }, grid.GetComboValues(dfd, "Editor"));
 			dfd.AlternateDfd = new byte[] { 1 };
 			Assert.Equal(new object[] { "Builtin" }, grid.GetComboValues(dfd, "Editor"));
-			grid.DeleteObjects(new object[] { dfd });
+			// Tab on the last cell adds a row
+			DataGrid dg = (DataGrid)Field(grid, "DataGrid");
+			dg.CurrentCell = new DataGridCell(0, dg.TableStyles[0].GridColumnStyles.Count - 1);
+			dg.GetType().GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dg, new object[] { Keys.Tab });
+			Assert.Equal(2, f.DocumentData.ThreatModel.DFDs.Count);
+			grid.DeleteObjects(new ArrayList(grid.Rows));
 			Assert.Empty(grid.Rows);
 			Assert.Empty(f.DocumentData.ThreatModel.DFDs);
 			Assert.Null(f.FindNode(dfd));

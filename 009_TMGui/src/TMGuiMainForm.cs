@@ -937,9 +937,12 @@ namespace TMGui
 				DropOnNode(target, dragged.Tag, DropModifier(e));
 		}
 
+		/// <summary>
+		/// Ctrl held while dropping asks for a copy.
+		/// </summary>
 		private eTMDropTargetModifier DropModifier(System.Windows.Forms.DragEventArgs e)
 		{
-			return eTMDropTargetModifier.None;
+			return (e.KeyState & 8) != 0 ? eTMDropTargetModifier.Copy : eTMDropTargetModifier.Move;
 		}
 
 		private void AutoSaveTimer_Tick(object sender, System.EventArgs e)
