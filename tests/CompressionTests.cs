@@ -62,5 +62,26 @@ namespace Security.Tests
             Assert.True(compressed.Length < original.Length);
             Assert.Equal(original, Decompress(compressed.ToArray()));
         }
+
+        [Fact]
+        public void SaveAsTmcThenOpenGivesTheSameModel()
+        {
+            TMRegistryConfig config = new TMRegistryConfig(@"Software\Security\Tests\" + Guid.NewGuid());
+            config.LoadFromRegistry();
+            TMGuiMainForm f = new TMGuiMainForm(config);
+            ThreatModeling.Threat t = (ThreatModeling.Threat)f.DocumentData.ThreatModel.AddNew(typeof(ThreatModeling.Threat));
+            t.Name = "Tampering with the audit log";
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tmc");
+            string before = f.DocumentData.GetThreatModelDocumentAsXml();
+            Assert.True(f.SaveFile(file));
+            byte[] head = new byte[16];
+            using (FileStream fs = File.OpenRead(file))
+                fs.Read(head, 0, 16);
+            Assert.Equal("fes\0tmd\0LZNT1\0\0\0", Encoding.ASCII.GetString(head));
+            Assert.True(f.OpenFile(file));
+            Assert.Equal(before, f.DocumentData.GetThreatModelDocumentAsXml());
+            f.Close();
+            File.Delete(file);
+        }
     }
 }
