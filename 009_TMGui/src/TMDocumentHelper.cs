@@ -276,19 +276,18 @@ namespace TMGui
         public static string GetThreatModelDocumentAsXml(ThreatModelDocument threatModelDocument)
         {
             MemoryStream mstream = TMDocumentHelper.GetThreatModelDocumentAsMemoryStream(threatModelDocument);
-            ASCIIEncoding encoder = new ASCIIEncoding();
+            UTF8Encoding encoder = new UTF8Encoding();
             mstream.Flush();
             byte[] fileBytes = mstream.GetBuffer();
             // GetBuffer returns the whole backing array, which can be longer than the data, so
-            // only the first Length bytes are decoded. ASCII decoding turns any byte above 127
-            // into '?', so non-ASCII text in the document does not survive this call.
+            // only the first Length bytes are decoded.
             return encoder.GetString(fileBytes, 0, (int)mstream.Length);
         }
 
         public static bool SaveDfdImageToStream(DFD dfd, TMDocumentData tmData, Stream stream, ImageFormat Format)
         {
-            // This guard passes when only the alternate DFD exists, yet both branches read dfd.Dfd
-            // or the DFD itself.
+            // This guard passes when only the alternate DFD exists; the built-in canvas then has
+            // nothing to draw.
             if ((dfd.UseAlternateDfd && dfd.AlternateDfd != null) || dfd.Dfd != null)
             {
                 bool success = false;
@@ -300,6 +299,7 @@ namespace TMGui
                             // The panel is given a fixed 2048x2048 drawing area before the SVG is
                             // loaded and rendered.
                             thePanel.Size = new Size(2048, 2048);
+                            if (dfd.Dfd == null) return false;
                             thePanel.LoadXml(dfd.Dfd.OuterXml);
 
                             Bitmap result = thePanel.GetAsBitmap();
@@ -693,7 +693,7 @@ namespace TMGui
 
 
                 MemoryStream HtmlStream = new MemoryStream();
-                StreamWriter sw = new StreamWriter(HtmlStream, System.Text.Encoding.UTF8);
+                StreamWriter sw = new StreamWriter(HtmlStream, new UTF8Encoding(false));
                 Xslt.Transform(XPathDoc, null, sw, null);
                 sw.Flush();
 
@@ -719,9 +719,8 @@ namespace TMGui
                 // Append the MHT data for the HTML File
                 MhtData.Append(MhtBoundary);
                 MhtData.Append("\r\n");
-                // The part is labelled Windows-1252, but the bytes come from the UTF-8 HTML and
-                // the whole file is written as UTF-8.
-                MhtData.Append("Content-Type: text/html;\r\n\tcharset=\"Windows-1252\"\r\n"
+                // The whole file is written as UTF-8, so the part is labelled UTF-8.
+                MhtData.Append("Content-Type: text/html;\r\n\tcharset=\"utf-8\"\r\n"
                     + "Content-Transfer-Encoding: 8bit\r\nContent-Location: " + mhtFile + "\r\n\r\n");
                 MhtData.Append("<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.0 Transitional//EN\">\r\n");
 

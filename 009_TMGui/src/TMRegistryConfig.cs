@@ -299,7 +299,7 @@ namespace TMGui
 			public bool		RestrictDreadToLeafConditions;
 
 			// default settings for the XSLT
-			public string	DefaultXslt;
+			public string	DefaultXslt = "DefaultReport.xslt";	// shipped next to the exe (Reports\DefaultReport.xslt)
 
 			// recently opened documents
 			private ArrayList _RecentDocuments;
