@@ -295,11 +295,11 @@ namespace TMGui
                 {
                     case DfdDrawingType.Native:
                         {
+                            if (dfd.Dfd == null) return false;
                             ThreatModeling.CustomSVG.svg.DfdPanel thePanel = new ThreatModeling.CustomSVG.svg.DfdPanel();
                             // The panel is given a fixed 2048x2048 drawing area before the SVG is
                             // loaded and rendered.
                             thePanel.Size = new Size(2048, 2048);
-                            if (dfd.Dfd == null) return false;
                             thePanel.LoadXml(dfd.Dfd.OuterXml);
 
                             Bitmap result = thePanel.GetAsBitmap();
