@@ -567,7 +567,7 @@ namespace TMGui
                 //We need to add path of executing assembly as XSLT does not
                 //behave nicely with not fully qualified paths
                 // If the path is fully qualified or relative already, we don't need to add the path of executing application.
-                if (xsltFile.IndexOf("\\") < 0)
+                if (xsltFile.IndexOf("\\") < 0 && !Path.IsPathRooted(xsltFile))
                 {
                     xsltFile = Application.StartupPath + "\\" + xsltFile;
                 }
@@ -674,7 +674,7 @@ namespace TMGui
                 //We need to add path of executing assembly as XSLT does not
                 //behave nicely with not fully qualified paths
                 // If the path is fully qualified or relative already, we don't need to add the path of executing application.
-                if (xsltFile.IndexOf("\\") < 0)
+                if (xsltFile.IndexOf("\\") < 0 && !Path.IsPathRooted(xsltFile))
                 {
                     xsltFile = Application.StartupPath + "\\" + xsltFile;
                 }
