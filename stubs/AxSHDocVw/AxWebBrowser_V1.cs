@@ -33,6 +33,8 @@ namespace AxSHDocVw
             if (URL.StartsWith("file:"))
                 path = new Uri(URL).LocalPath;
             this.page.Text = File.ReadAllText(path);
+            // Mono gives the text box a one-line height when its window is made; dock it again.
+            this.PerformLayout();
         }
 
         /// <summary>
