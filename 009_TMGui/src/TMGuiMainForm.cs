@@ -33,6 +33,7 @@ namespace TMGui
 		private bool modelChanged = false;
 		private ThreatModel hookedModel = null;
 		private Form previewForm = null;
+		private ThreatTreeMenu threatTreeMenu;
 
 		private System.Windows.Forms.MainMenu MainMenu;
 		private System.Windows.Forms.MenuItem FileMenuItem;
@@ -121,7 +122,16 @@ namespace TMGui
 			UseViewerControlMenuItem.Checked = kc.UsePelnotorViewerControl;
 			OnlineModeMenuItem.Checked = kc.OnlineMode;
 			ApplyAutoSave();
+			threatTreeMenu = new ThreatTreeMenu(this);
 			NewFile();
+		}
+
+		/// <summary>
+		/// The tree's context menu on threat trees and their nodes.
+		/// </summary>
+		public ThreatTreeMenu ThreatTreeMenu
+		{
+			get { return threatTreeMenu; }
 		}
 
 		public TMDocumentData DocumentData

@@ -126,10 +126,6 @@ namespace ThreatModeling.TT
 					  }
 		}
 
-		/// <summary>
-		/// Children is replaced wholesale by TreeFromXml, so a reference taken before loading goes
-		/// stale.
-		/// </summary>
 		[TmTreeViewInclude(NodeImageIndex.Multi, NodeType.NodelessArray, typeof(ThreatTreeNode), "ThreatTreeNodes"),
 		XmlArrayItem(Type=typeof(ThreatTreeNode))
 		]
@@ -275,8 +271,7 @@ namespace ThreatModeling.TT
 		}
 
 		/// <summary>
-		/// Reading replaces _Children with the list from the XML. That list is not a
-		/// ChangeListenerArrayList, so no add or remove events flow from it.
+		/// Reading adds the nodes from the XML to _Children, so they are hooked like added nodes.
 		/// </summary>
 		protected	void		TreeFromXml(String		tree)
 		{
@@ -294,7 +289,7 @@ namespace ThreatModeling.TT
 			TreeWrapper			tw = xs.Deserialize(XmlReader.Create(ms, settings)) as TreeWrapper;
 			// A cast failure turns tw into null, and this line then throws a
 			// NullReferenceException.
-			_Children = tw.Children;
+			foreach (ThreatTreeNode tn in tw.Children) _Children.Add(tn);
 		}
 		#endregion
 
@@ -314,6 +309,7 @@ namespace ThreatModeling.TT
             if (o is ThreatTreeNode)
             {
                 ThreatTreeNode tn = o as ThreatTreeNode;
+                if (tn.ThreatTree != null) tn.ThreatTree.RemoveObject(tn, true);
                 Children.Add(tn);
 
                 return true;

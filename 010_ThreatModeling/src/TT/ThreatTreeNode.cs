@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Collections;
+using System.ComponentModel;
 using System.Xml.Serialization;
 
 namespace ThreatModeling.TT
@@ -76,6 +77,7 @@ namespace ThreatModeling.TT
 			}
 		}
 
+		[TypeConverter(typeof(ExpandableObjectConverter))]
 		public DREAD			Dread
 		{
 			get {return _Dread;}
@@ -171,13 +173,17 @@ namespace ThreatModeling.TT
 		/// </summary>
 		public bool CanAccept(object o, eTMDropTargetModifier Modifier)
 		{
-			return (o is ThreatTreeNode) && (o as ThreatTreeNode).FindObject(_Guid) == null;
+			return (o is ThreatTreeNode) && !_ThreatTree.AmIChildOfYou(this, o as ThreatTreeNode);
 		}
 
+		/// <summary>
+		/// Adds the node here, moving it from wherever it is in its own tree.
+		/// </summary>
 		public bool PerformDrop(object o)
 		{
 			if (o is ThreatTreeNode)
 			{
+				if ((o as ThreatTreeNode).ThreatTree != null) (o as ThreatTreeNode).ThreatTree.RemoveObject(o, true);
 				Children.Add(o);
 				return true;
 			}
@@ -196,6 +202,12 @@ namespace ThreatModeling.TT
 			if (e.Tag is ThreatTreeNode)
 			{
 				(e.Tag as ThreatTreeNode).ThreatTree = _ThreatTree;
+				// A new node below this one takes the tree's initial DREAD like one at the top.
+				if (_ThreatTree != null && _ThreatTree.InitialDread != null)
+				{
+					(e.Tag as ThreatTreeNode).Dread.DamagePotential = _ThreatTree.InitialDread.DamagePotential;
+					(e.Tag as ThreatTreeNode).Dread.AffectedUsers = _ThreatTree.InitialDread.AffectedUsers;
+				}
 			}
 		}
 
