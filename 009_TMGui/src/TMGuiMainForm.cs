@@ -69,6 +69,7 @@ namespace TMGui
 		private System.Windows.Forms.MenuItem UploadProductsMenuItem;
 		private System.Windows.Forms.MenuItem UploadThreatModelMenuItem;
 		private System.Windows.Forms.MenuItem DownloadThreatModelMenuItem;
+		private System.Windows.Forms.MenuItem PlaceModelMenuItem;
 		private System.Windows.Forms.TreeView TreeView;
 		private System.Windows.Forms.Splitter Splitter;
 		private System.Windows.Forms.Panel EditorPanel;
@@ -317,12 +318,21 @@ namespace TMGui
 			SetDocumentOption("AllowMitigationAtThreat", allow);
 		}
 
-		public void SetOnlineMode(bool online)
+		/// <summary>
+		/// Going online first uploads the products and users changed offline, with the kept upload
+		/// settings, then loads them; if that fails, the mode stays off.
+		/// </summary>
+		public bool SetOnlineMode(bool online)
 		{
+			if (online && !((!tmData.OfflineProductsAndUsersChanged || UploadProductsAndUsers()) && LoadProductsAndUsers()))
+				return false;
+			if (online)
+				tmData.OfflineProductsAndUsersChanged = false;
 			regConfig.ObjectsConfig.OnlineMode = online;
 			OnlineModeMenuItem.Checked = online;
 			if (OnlineModeChange != null)
 				OnlineModeChange(this, new OnlineModeArgs(online));
+			return true;
 		}
 
 		public bool LoadProductsAndUsers()
@@ -332,27 +342,66 @@ namespace TMGui
 			return ok;
 		}
 
+		/// <summary>
+		/// Uploads with the settings AddMissingUsers, ChangeAdminAttribute, AddProducts,
+		/// UpdateExistingNodes and RetrieveNew, which the menu asks for first.
+		/// </summary>
 		public bool UploadProductsAndUsers()
 		{
-			return DataUtility.UploadProductsAndUsersToDatabase(tmData);
-		}
-
-		public bool UploadThreatModel()
-		{
-			FlushEditor();
-			return DataUtility.UploadThreatModel(tmData);
+			bool ok = DataUtility.UploadProductsAndUsersToDatabase(tmData);
+			UpdateTree();
+			return ok;
 		}
 
 		/// <summary>
-		/// Replaces the open model's lists with the database's, then resolves its links.
+		/// Updates the model's row and contents; a new model gets its row when it is placed under a
+		/// feature area (PlaceOpenModel) and the products and users are uploaded.
+		/// </summary>
+		public bool UploadThreatModel()
+		{
+			FlushEditor();
+			return DataUtility.CheckForThreatModelInDb(tmData) && DataUtility.UploadThreatModel(tmData);
+		}
+
+		/// <summary>
+		/// Replaces the open model's lists with the database's, then resolves its links. In the
+		/// products and users view a selected other model is downloaded into a new document.
 		/// </summary>
 		public bool DownloadThreatModel()
 		{
 			UnloadEditor();
-			bool ok = DataUtility.DownloadThreatModel(tmData);
-			tmData.ThreatModel.Fixup();
+			TMDocumentData d = tmData;
+			ThreatModel chosen = editorMode == TMEditorMode.EditModeProduct && TreeView.SelectedNode != null ? TreeView.SelectedNode.Tag as ThreatModel : null;
+			if (chosen != null && chosen.Guid != tmData.ThreatModel.Guid)
+			{
+				d = new TMDocumentData();
+				d.Config = regConfig;
+				d.NewThreatModel(null, null);
+				d.ThreatModel.Guid = chosen.Guid;
+			}
+			if (!DataUtility.DownloadThreatModel(d))
+				return false;
+			d.ThreatModel.Fixup();
+			if (d != tmData)
+			{
+				fileNamed = false;
+				SetDocument(d);
+			}
 			UpdateTree();
-			return ok;
+			return true;
+		}
+
+		/// <summary>
+		/// Puts a copy of the open model's header under the feature area of the products and users,
+		/// so that the next upload of products and users adds the model's row.
+		/// </summary>
+		public void PlaceOpenModel(ThreatModeling.Info.FeatureArea fa)
+		{
+			ThreatModel header = new ThreatModel();
+			tmData.ThreatModel.Product = fa.Product;
+			header.Copy(tmData.ThreatModel);
+			fa.AddThreatModel(header);
+			UpdateTree();
 		}
 
 		/// <summary>
@@ -461,6 +510,7 @@ namespace TMGui
 			this.UploadProductsMenuItem = new System.Windows.Forms.MenuItem();
 			this.UploadThreatModelMenuItem = new System.Windows.Forms.MenuItem();
 			this.DownloadThreatModelMenuItem = new System.Windows.Forms.MenuItem();
+			this.PlaceModelMenuItem = new System.Windows.Forms.MenuItem();
 			this.TreeView = new System.Windows.Forms.TreeView();
 			this.TreeImageList = TMGuiMainForm.CreateNodeImageList(this.components);
 			this.Splitter = new System.Windows.Forms.Splitter();
@@ -603,11 +653,12 @@ namespace TMGui
 																					 this.LoadProductsMenuItem,
 																					 this.UploadProductsMenuItem,
 																					 this.UploadThreatModelMenuItem,
-																					 this.DownloadThreatModelMenuItem});
+																					 this.DownloadThreatModelMenuItem,
+																					 this.PlaceModelMenuItem});
 			this.DatabaseMenuItem.Text = "&Database";
 			this.OnlineModeMenuItem.Index = 0;
 			this.OnlineModeMenuItem.Text = "&Online Mode";
-			this.OnlineModeMenuItem.Click += new System.EventHandler(this.OnlineModeMenuItem_Click);
+			this.OnlineModeMenuItem.Click += new System.EventHandler(this.DatabaseMenuItem_Click);
 			this.DatabaseSeparatorMenuItem.Index = 1;
 			this.DatabaseSeparatorMenuItem.Text = "-";
 			this.LoadProductsMenuItem.Index = 2;
@@ -622,6 +673,9 @@ namespace TMGui
 			this.DownloadThreatModelMenuItem.Index = 5;
 			this.DownloadThreatModelMenuItem.Text = "&Download Threat Model";
 			this.DownloadThreatModelMenuItem.Click += new System.EventHandler(this.DatabaseMenuItem_Click);
+			this.PlaceModelMenuItem.Index = 6;
+			this.PlaceModelMenuItem.Text = "&Place Open Model under Selected Feature Area";
+			this.PlaceModelMenuItem.Click += new System.EventHandler(this.PlaceModelMenuItem_Click);
 			// 
 			// TreeView
 			// 
@@ -1096,31 +1150,43 @@ namespace TMGui
 				regConfig.ObjectsConfig.Font = fd.Font;
 		}
 
-		private void OnlineModeMenuItem_Click(object sender, System.EventArgs e)
-		{
-			SetOnlineMode(!OnlineModeMenuItem.Checked);
-		}
-
 		private void DatabaseMenuItem_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
-				bool ok;
-				if (sender == LoadProductsMenuItem)
+				bool ok = true;
+				if (sender == OnlineModeMenuItem)
+					ok = SetOnlineMode(!OnlineModeMenuItem.Checked);
+				else if (sender == LoadProductsMenuItem)
+				{
 					ok = LoadProductsAndUsers();
+					SetEditorMode(TMEditorMode.EditModeProduct);
+				}
 				else if (sender == UploadProductsMenuItem)
-					ok = UploadProductsAndUsers();
+				{
+					if (new TMGui.Forms.UploadProductsDialog(regConfig.ObjectsConfig).ShowDialog(this) == DialogResult.OK)
+						ok = UploadProductsAndUsers();
+				}
 				else if (sender == UploadThreatModelMenuItem)
 					ok = UploadThreatModel();
-				else
+				else if (AskToSave())
 					ok = DownloadThreatModel();
 				if (!ok)
-					MessageBox.Show("The database " + DataUtility.GetConfiguredDbName(tmData) + " could not be reached.", "Database", MessageBoxButtons.OK, MessageBoxIcon.Information);
+					MessageBox.Show("The database " + DataUtility.GetConfiguredDbName(tmData) + " could not be reached" + (sender == UploadThreatModelMenuItem || sender == DownloadThreatModelMenuItem ? ", or it does not hold the threat model. A new model is first placed under a feature area in the products and users view and uploaded with them." : "."), "Database", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 			catch (Exception exc)
 			{
 				ShowError(exc);
 			}
+		}
+
+		private void PlaceModelMenuItem_Click(object sender, System.EventArgs e)
+		{
+			ThreatModeling.Info.FeatureArea fa = TreeView.SelectedNode == null ? null : TreeView.SelectedNode.Tag as ThreatModeling.Info.FeatureArea;
+			if (editorMode == TMEditorMode.EditModeProduct && fa != null)
+				PlaceOpenModel(fa);
+			else
+				MessageBox.Show("Select a feature area in the products and users view first.", "Database", MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 		#endregion
 	}
