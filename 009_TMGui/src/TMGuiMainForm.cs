@@ -386,6 +386,7 @@ namespace TMGui
 			{
 				fileNamed = false;
 				SetDocument(d);
+				SetEditorMode(TMEditorMode.EditModeThreatModel);
 			}
 			UpdateTree();
 			return true;
