@@ -122,7 +122,7 @@ namespace TMGui.EditGuis
 			this.ClearControl();
 			// If the DFD has no drawing, the control keeps the empty document left by
 			// ClearControl.
-			if ((dfd.UseAlternateDfd && this.dfd.AlternateDfd != null) || (this.dfd.Dfd != null))
+			if (dfd.UseAlternateDfd ? this.dfd.AlternateDfd != null : this.dfd.Dfd != null)
 			{
 				this.SaveToFile();
 				// The temp file is kept until UnloadDfd deletes it.

@@ -384,8 +384,7 @@ namespace TMGui.EditGuis
 			this.filename = GetFilename();
 
 			this.ClearControl();
-			// This condition is true whenever Dfd is non-null, even when UseAlternateDfd is set.
-			if ((dfd.UseAlternateDfd && this.dfd.AlternateDfd != null) || (this.dfd.Dfd != null))
+			if (dfd.UseAlternateDfd ? this.dfd.AlternateDfd != null : this.dfd.Dfd != null)
 			{
 				this.SaveToFile();
 				this.pelnotorDrawingControl.Src = this.filename;
@@ -589,33 +588,7 @@ namespace TMGui.EditGuis
 
 				if(openFileDialog.ShowDialog() == DialogResult.OK)
 				{
-					this.pelnotorDrawingControl.Src = openFileDialog.FileName;
-
-					using (FileStream fs = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-					{
-						// Read any Pelnotor file as a binary file
-						if (openFileDialog.FileName.EndsWith(".vsd"))
-						{
-							this.dfd.UseAlternateDfd = true;
-							this.dfd.Dfd = null;
-
-							byte[] byData = new byte[fs.Length];
-							fs.Read(byData, 0, (int) fs.Length);
-							dfd.AlternateDfd = byData;
-						}
-						// Read in the VDX file as a Xml file
-						else
-						{
-							this.dfd.UseAlternateDfd = false;
-							this.dfd.AlternateDfd = null;
-
-							if (dfd.Dfd == null)
-								dfd.Dfd = new XmlDocument();
-							dfd.Dfd.Load(fs);
-						}
-
-						fs.Flush();
-					}
+					this.LoadFile(openFileDialog.FileName);
 				}
 			}
 			catch (Exception exc)
@@ -623,10 +596,43 @@ namespace TMGui.EditGuis
 				MessageBox.Show( exc.ToString(), "Error", 
 					MessageBoxButtons.OK, MessageBoxIcon.Information ) ;
 			}
+		}
 
-			// Src was replaced above, so the document reference is refreshed. This runs even if
-			// the dialog was cancelled or the import failed.
+		/// <summary>
+		/// Load File: shows the drawing file and imports it into the DFD, a .vsd as bytes and any
+		/// other file as XML.
+		/// </summary>
+		public void LoadFile(string fileName)
+		{
+			this.pelnotorDrawingControl.Src = fileName;
+			// Src was replaced, so the document reference is refreshed.
 			this.doc = this.pelnotorDrawingControl.Document;
+
+			using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+			{
+				// Read any Pelnotor file as a binary file
+				if (fileName.ToLower().EndsWith(".vsd"))
+				{
+					this.dfd.UseAlternateDfd = true;
+					this.dfd.Dfd = null;
+
+					byte[] byData = new byte[fs.Length];
+					fs.Read(byData, 0, (int) fs.Length);
+					dfd.AlternateDfd = byData;
+				}
+				// Read in the VDX file as a Xml file
+				else
+				{
+					this.dfd.UseAlternateDfd = false;
+					this.dfd.AlternateDfd = null;
+
+					if (dfd.Dfd == null)
+						dfd.Dfd = new XmlDocument();
+					dfd.Dfd.Load(fs);
+				}
+
+				fs.Flush();
+			}
 		}
 
 		void ExportFileButton_Click(object sender, System.EventArgs e)

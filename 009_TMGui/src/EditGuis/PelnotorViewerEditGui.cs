@@ -305,8 +305,8 @@ namespace TMGui.EditGuis
 			this.filename = GetFilename();
 			
 			// The file is written and loaded into the viewer only when the diagram has content in
-			// one of its two forms.
-			if ((dfd.UseAlternateDfd && this.dfd.AlternateDfd != null) || this.dfd.Dfd != null) 
+			// the form it uses.
+			if (dfd.UseAlternateDfd ? this.dfd.AlternateDfd != null : this.dfd.Dfd != null) 
 			{
 				SaveToFile();
 				PelnotorViewerControl.Load(filename);
@@ -419,7 +419,7 @@ namespace TMGui.EditGuis
 					{
 						// The extension picks the storage form. Clearing the other form leaves the
 						// diagram holding only one of raw .vsd bytes or XML.
-						if (ofd.FileName.EndsWith(".vsd")) 
+						if (ofd.FileName.ToLower().EndsWith(".vsd")) 
 						{
 							dfd.UseAlternateDfd = true;
 							dfd.Dfd = null;

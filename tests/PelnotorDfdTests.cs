@@ -1,0 +1,151 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using ThreatModeling.DataFlowDiagram;
+using TMGui;
+using TMGui.EditGuis;
+using Xunit;
+
+namespace Security.Tests
+{
+	// A DFD whose editor is the drawing program, selected in the main form's tree: it opens on the
+	// drawing control's stand-in, or shows the notice when neither control is chosen.
+	public class PelnotorDfdTests
+	{
+		public PelnotorDfdTests()
+		{
+			// The editors keep their files in %TEMP%, which Windows always sets.
+			Environment.SetEnvironmentVariable("TEMP", Path.GetTempPath());
+		}
+
+		static TMGuiMainForm Form(bool drawingControl)
+		{
+			TMRegistryConfig c = new TMRegistryConfig(@"Software\Security\PelnotorDfdTests");
+			c.ObjectsConfig.UsePelnotorDrawingControl = drawingControl;
+			return new TMGuiMainForm(c);
+		}
+
+		static DFD Open(TMGuiMainForm f, DFD d)
+		{
+			d.Editor = "Pelnotor";
+			f.DocumentData.ThreatModel.DFDs.Add(d);
+			f.UpdateAndTreeSelect(d);
+			return d;
+		}
+
+		static string TempFile(string extension, string text)
+		{
+			string file = Path.Combine(Path.GetTempPath(), "PelnotorDfdTests" + extension);
+			File.WriteAllText(file, text);
+			return file;
+		}
+
+		[Fact]
+		public void VsdBytesGoThroughTheDrawingControlAndComeBackEqual()
+		{
+			using (TMGuiMainForm f = Form(true))
+			{
+				byte[] bytes = { 0xD0, 0xCF, 0x11, 0xE0, 0, 1, 2, 3 };
+				DFD d = new DFD();
+				d.AlternateDfd = bytes;
+				Open(f, d);
+				Assert.IsType<PelnotorDfdEditGui>(f.Editor);
+
+				f.SetEditorMode(TMEditorMode.EditModeThreatModel);
+
+				Assert.NotSame(bytes, d.AlternateDfd);
+				Assert.Equal(bytes, d.AlternateDfd);
+			}
+		}
+
+		[Fact]
+		public void LoadFileOfAVdxFillsDfd()
+		{
+			string file = TempFile(".vdx", "<Drawing><Pages><Page /></Pages></Drawing>");
+			using (TMGuiMainForm f = Form(true))
+			{
+				DFD d = Open(f, new DFD());
+
+				((PelnotorDfdEditGui)f.Editor).LoadFile(file);
+				f.SetEditorMode(TMEditorMode.EditModeThreatModel);
+
+				Assert.False(d.UseAlternateDfd);
+				Assert.Null(d.AlternateDfd);
+				Assert.Equal("Drawing", d.Dfd.DocumentElement.Name);
+			}
+		}
+
+		// The extension was compared case-sensitively, so a .VSD was parsed as XML and failed.
+		[Fact]
+		public void LoadFileOfAnUpperCaseVsdFillsAlternateDfd()
+		{
+			string file = TempFile(".VSD", "binary drawing");
+			using (TMGuiMainForm f = Form(true))
+			{
+				DFD d = Open(f, new DFD());
+
+				((PelnotorDfdEditGui)f.Editor).LoadFile(file);
+
+				Assert.True(d.UseAlternateDfd);
+				Assert.Null(d.Dfd);
+				Assert.Equal(File.ReadAllBytes(file), d.AlternateDfd);
+			}
+		}
+
+		// A DFD flagged for bytes but holding only XML used to throw while writing the null bytes.
+		[Fact]
+		public void DfdFlaggedForBytesWithoutThemOpensBlankAndGetsBytes()
+		{
+			using (TMGuiMainForm f = Form(true))
+			{
+				DFD d = new DFD();
+				d.Dfd = new XmlDocument();
+				d.Dfd.LoadXml("<svg />");
+				d.UseAlternateDfd = true;
+				Open(f, d);
+
+				f.SetEditorMode(TMEditorMode.EditModeThreatModel);
+
+				Assert.NotNull(d.AlternateDfd);
+			}
+		}
+
+		[Fact]
+		public void WithNeitherControlTheNoticeShows()
+		{
+			using (TMGuiMainForm f = Form(false))
+			{
+				Open(f, new DFD());
+
+				Assert.IsType<PelnotorViewerDownloadGui>(f.Editor);
+				Assert.Contains(f.Editor.Controls.Cast<Control>(), c => c.Text == "Pelnotor 11 or Pelnotor Viewer not installed");
+			}
+		}
+
+		[Fact]
+		public void ReportPictureOfADrawingIsABlankLetterPage()
+		{
+			using (TMGuiMainForm f = Form(true))
+			{
+				DFD d = new DFD();
+				d.Editor = "Pelnotor";
+				d.AlternateDfd = new byte[] { 1, 2, 3 };
+				MemoryStream s = new MemoryStream();
+
+				Assert.True(TMDocumentHelper.SaveDfdImageToStream(d, f.DocumentData, s, ImageFormat.Png));
+				// The report code never unloads the generator, which would delete its file.
+				File.Delete(Path.Combine(Path.GetTempPath(), "DFD_" + d.Guid + ".vsd"));
+
+				using (Bitmap b = new Bitmap(s))
+				{
+					Assert.Equal(new Size(816, 1056), b.Size);
+					Assert.Equal(Color.White.ToArgb(), b.GetPixel(408, 528).ToArgb());
+				}
+			}
+		}
+	}
+}
