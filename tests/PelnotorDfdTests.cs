@@ -26,7 +26,9 @@ namespace Security.Tests
 		{
 			TMRegistryConfig c = new TMRegistryConfig(@"Software\Security\PelnotorDfdTests");
 			c.ObjectsConfig.UsePelnotorDrawingControl = drawingControl;
-			return new TMGuiMainForm(c);
+			TMGuiMainForm f = new TMGuiMainForm(c);
+			f.Show();
+			return f;
 		}
 
 		static DFD Open(TMGuiMainForm f, DFD d)
@@ -34,6 +36,7 @@ namespace Security.Tests
 			d.Editor = "Pelnotor";
 			f.DocumentData.ThreatModel.DFDs.Add(d);
 			f.UpdateAndTreeSelect(d);
+			Application.DoEvents();
 			return d;
 		}
 
