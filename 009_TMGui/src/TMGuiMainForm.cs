@@ -372,6 +372,7 @@ namespace TMGui
 		/// </summary>
 		public bool AutoSave()
 		{
+			FlushEditor();
 			return tmData.SaveThreatModel(regConfig.ObjectsConfig.AutoSaveFilename, false);
 		}
 
@@ -768,12 +769,13 @@ namespace TMGui
 		}
 
 		/// <summary>
-		/// The one place where the editor of a built-in (CustomSvgDfd) diagram is made. Until that
-		/// editor exists, the diagram's fields are edited in a property grid.
+		/// The one place where the editor of a built-in (CustomSvgDfd) diagram is made.
 		/// </summary>
 		private Control CreateBuiltinDfdEditor(TreeNode tn, DFD dfd)
 		{
-			return CreatePropertyGrid(dfd);
+			DfdEditGui dfdEditor = new DfdEditGui();
+			dfdEditor.LoadDfd(tn, tmData, dfd, this);
+			return dfdEditor;
 		}
 
 		private Control CreatePropertyGrid(object o)
