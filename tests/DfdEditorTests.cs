@@ -18,7 +18,7 @@ namespace Security.Tests
 	{
 		static TMGuiMainForm Start()
 		{
-			TMRegistryConfig config = new TMRegistryConfig(@"Software\Security\Tests\" + Guid.NewGuid());
+			TMRegistryConfig config = new TMRegistryConfig(@"Software\Security\Tests");
 			config.LoadFromRegistry();
 			TMGuiMainForm f = new TMGuiMainForm(config);
 			f.Show();
