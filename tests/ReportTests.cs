@@ -21,7 +21,7 @@ namespace Security.Tests
 		// the report stylesheet is the one shipped next to the program.
 		static TMGuiMainForm Form()
 		{
-			TMGuiMainForm f = new TMGuiMainForm(new TMRegistryConfig(TMGuiMainForm.RegistryPath));
+			TMGuiMainForm f = new TMGuiMainForm(new TMRegistryConfig(@"Software\Security\Tests\Reports"));
 			f.Config.ObjectsConfig.DefaultXslt = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DefaultReport.xslt");
 			ThreatModel tm = f.DocumentData.ThreatModel;
 			DFD d = new DFD();
