@@ -23,8 +23,6 @@ namespace Security.Tests
 		{
 			TMRegistryConfig config = new TMRegistryConfig(@"Software\Security\Tests\" + Guid.NewGuid());
 			config.LoadFromRegistry();
-			config.ObjectsConfig.DatabaseServer = "127.0.0.1";
-			config.ObjectsConfig.DatabaseName = "TM";
 			return new TMGuiMainForm(config);
 		}
 

@@ -176,9 +176,18 @@ namespace Security.Tests
 		}
 
 		[Fact]
-		public void TheOptionsDialogOpensOnFreshSettingsAndSetsAutosave()
+		public void TheOptionsDialogOpensOnFreshSettingsBrowsesForATemplateAndSetsAutosave()
 		{
-			TMGuiMainForm f = Start();
+			TMGuiMainForm f = Start(@"Software\Security\Tests\" + Guid.NewGuid());
+			bool browsed = false;
+			// the template's file dialog, opened from the Options dialog, is closed by a timer of its own
+			Timer dialogs = new Timer();
+			dialogs.Interval = 200;
+			dialogs.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms.Cast<Form>().Where(o => o.Visible && o != f && o.Text != "Options").ToArray())
+					open.Close();
+			};
 			Timer timer = new Timer();
 			timer.Interval = 200;
 			timer.Tick += delegate
@@ -186,12 +195,41 @@ namespace Security.Tests
 				foreach (Form open in Application.OpenForms.Cast<Form>().Where(o => o.Text == "Options").ToArray())
 				{
 					timer.Stop();
+					dialogs.Start();
+					((Button)open.Controls.Find("BrowseDefaultTemplateButton", true)[0]).PerformClick();
+					dialogs.Stop();
+					browsed = true;
 					((Button)open.AcceptButton).PerformClick();
 				}
 			};
 			timer.Start();
 			((MenuItem)Field(f, "OptionsMenuItem")).PerformClick();
+			Assert.True(browsed);
 			Assert.Equal(1, f.Config.ObjectsConfig.AutoSaveSeconds);
+			f.Dispose();
+		}
+
+		[Fact]
+		public void ATemplateByItsRootedPathMakesNewModelsAndAnUnreadableDefaultStartsBlank()
+		{
+			TMGuiMainForm f = Start(@"Software\Security\Tests\" + Guid.NewGuid());
+			((Threat)f.DocumentData.ThreatModel.AddNew(typeof(Threat))).Name = "Shop";
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tmt");
+			Assert.True(f.SaveAsTemplate(file));
+			f.Config.ObjectsConfig.EnableDefaultTemplate = true;
+			f.Config.ObjectsConfig.DefaultTemplate = file;
+			Assert.True(f.NewFile());
+			Assert.Equal("Shop", ((Threat)Assert.Single(f.DocumentData.ThreatModel.Threats)).Name);
+			File.Delete(file);
+			TMGuiMainForm g = new TMGuiMainForm(f.Config);
+			Assert.Equal("Untitled", g.Tree.Nodes[0].Text);
+			Assert.Empty(g.DocumentData.ThreatModel.Threats);
+			Assert.True(g.AutoSave());
+			string autosave = g.Config.ObjectsConfig.AutoSaveFilename;
+			Assert.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), autosave);
+			Assert.True(File.Exists(autosave));
+			File.Delete(autosave);
+			g.Dispose();
 			f.Dispose();
 		}
 	}

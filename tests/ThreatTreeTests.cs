@@ -24,8 +24,6 @@ namespace Security.Tests
 		{
 			TMRegistryConfig config = new TMRegistryConfig(@"Software\Security\Tests\" + Guid.NewGuid().ToString("N"));
 			config.ObjectsConfig.EnableDAatThreats = true;
-			config.ObjectsConfig.DatabaseServer = "127.0.0.1";
-			config.ObjectsConfig.DatabaseName = "TM";
 			form = new TMGuiMainForm(config);
 			form.Show();
 			t = (Threat)form.DocumentData.ThreatModel.AddNew(typeof(Threat));

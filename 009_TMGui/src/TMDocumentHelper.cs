@@ -808,7 +808,7 @@ namespace TMGui
         {
             ThreatModelDocument _ThreatModelDoc = null;
             
-            if (templateFile.IndexOf("\\") < 0)
+            if (templateFile.IndexOf("\\") < 0 && !Path.IsPathRooted(templateFile))
             {
                 templateFile = Application.StartupPath + "\\" + templateFile;
             }

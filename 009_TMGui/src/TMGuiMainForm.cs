@@ -94,8 +94,8 @@ namespace TMGui
 			TMRegistryConfig config = new TMRegistryConfig(RegistryPath);
 			config.LoadFromRegistry();
 			TMGuiMainForm mainForm = new TMGuiMainForm(config);
-			if (args.Length > 0)
-				mainForm.OpenFile(args[0]);
+			if (args.Length > 0 && !mainForm.OpenFile(args[0]))
+				MessageBox.Show("Couldn't open " + args[0], "Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			Application.Run(mainForm);
 		}
 
@@ -116,7 +116,8 @@ namespace TMGui
 			OnlineModeMenuItem.Checked = kc.OnlineMode;
 			ApplyAutoSave();
 			threatTreeMenu = new ThreatTreeMenu(this);
-			NewFile();
+			if (!NewFile())
+				NewFromTemplate(null);
 		}
 
 		/// <summary>

@@ -264,8 +264,7 @@ namespace TMGui
 						// by default, it should go to my documents
 						//
 						volatileFilename = 
-							Environment.GetEnvironmentVariable("HOMEDRIVE") + @"\" + 
-							Environment.GetEnvironmentVariable("HOMEPATH") + @"\My Documents\"; 
+							Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + @"\"; 
 					}
 					
 					// on with the file
@@ -281,8 +280,8 @@ namespace TMGui
 
 
 			// a few DB related settings
-			public  string	DatabaseServer;
-			public	string	DatabaseName;
+			public  string	DatabaseServer = "localhost";
+			public	string	DatabaseName = "TM";
 			private bool	_AllowTmToChangeDb;
 			public  bool AllowTmToChangeDb
 			{
@@ -292,7 +291,7 @@ namespace TMGui
 
 			// default Template functions
 			public bool		EnableDefaultTemplate;
-			public string	DefaultTemplate;
+			public string	DefaultTemplate = "";
 
 			// default settings for the dread tol
 			public bool		EnableDAatThreats;
