@@ -82,6 +82,28 @@ namespace Security.Tests
 			}
 		}
 
+		// The drawing control refuses what is not a drawing before the DFD is touched, so the DFD keeps its
+		// drawing, and leaving it and its report picture work.
+		[Fact]
+		public void LoadFileOfWhatIsNotADrawingIsRefusedAndTheDfdKeepsItsDrawing()
+		{
+			string drawing = TempFile(".vdx", "<Drawing><Pages><Page Name='kept' /></Pages></Drawing>");
+			using (TMGuiMainForm f = Form(true))
+			{
+				DFD d = Open(f, new DFD());
+				PelnotorDfdEditGui editor = (PelnotorDfdEditGui)f.Editor;
+				editor.LoadFile(drawing);
+
+				foreach (string file in new[] { TempFile(".txt", "notes"), TempFile(".vdx", "<a/>") })
+					Assert.Contains(file, Assert.ThrowsAny<Exception>(() => editor.LoadFile(file)).Message);
+				f.SetEditorMode(TMEditorMode.EditModeThreatModel);
+
+				Assert.Equal("kept", d.Dfd.SelectSingleNode("//Page/@Name").Value);
+				Assert.True(TMDocumentHelper.SaveDfdImageToStream(d, f.DocumentData, new MemoryStream(), ImageFormat.Png));
+				File.Delete(Path.Combine(Path.GetTempPath(), "DFD_" + d.Guid + ".vdx"));
+			}
+		}
+
 		// The extension was compared case-sensitively, so a .VSD was parsed as XML and failed.
 		[Fact]
 		public void LoadFileOfAnUpperCaseVsdFillsAlternateDfd()
@@ -125,7 +147,9 @@ namespace Security.Tests
 				Open(f, new DFD());
 
 				Assert.IsType<PelnotorViewerDownloadGui>(f.Editor);
-				Assert.Contains(f.Editor.Controls.Cast<Control>(), c => c.Text == "Pelnotor 11 or Pelnotor Viewer not installed");
+				Control title = f.Editor.Controls.Cast<Control>().Single(c => c.Text == "Pelnotor 11 or Pelnotor Viewer not installed");
+				// the whole sentence fits on the label's one line
+				Assert.True(title.Width >= title.PreferredSize.Width && title.Height >= title.PreferredSize.Height);
 			}
 		}
 

@@ -1,8 +1,8 @@
 // Stand-in for the drawing program's (Pelnotor's) drawing ActiveX control, which is not on this machine
 // and which Mono's AxHost could not show anyway. A plain Control holding the stand-in's document:
-// setting Src to a file opens that drawing, setting it to "" only lets go of the file and keeps the
-// document. The control's events are raised through the RaiseOn... members that
-// AxDrawingControlEventMulticaster calls.
+// setting Src to a file opens that drawing (a file that is not a drawing throws and changes nothing),
+// setting it to "" only lets go of the file and keeps the document. The control's events are raised
+// through the RaiseOn... members that AxDrawingControlEventMulticaster calls.
 namespace AxVisOcx
 {
     using System;

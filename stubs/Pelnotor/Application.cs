@@ -53,16 +53,16 @@ namespace Pelnotor
         public Document Add(string FileName)
         {
             if (FileName == "")
-                return new Document(this.application, null);
+                return new Document(this.application, null, FileName);
             return this.Open(FileName);
         }
 
         /// <summary>
-        /// Opens a drawing or stencil file; a file that cannot be read throws.
+        /// Opens a drawing or stencil file; a file that cannot be read, or is not a drawing, throws.
         /// </summary>
         public Document Open(string FileName)
         {
-            return new Document(this.application, File.ReadAllBytes(FileName));
+            return new Document(this.application, File.ReadAllBytes(FileName), FileName);
         }
     }
 

@@ -2,8 +2,9 @@
 // shapes and masters, managed and with only the members that are called. A drawing is the bytes of
 // its file. When they are XML (the program's XML drawing form), its Pages/Page, Page/Shapes/Shape and
 // Masters/Master elements are the pages, shapes and masters, and deleting one removes its element.
-// Other bytes (the binary form) cannot be read here: such a drawing is one page holding one shape,
-// its unread content. SaveAs writes the file's bytes back unchanged until something is deleted, and
+// A .vsd that is not XML (the binary form) cannot be read here: such a drawing is one page holding
+// one shape, its unread content. Anything else, and XML without a page, is not a drawing: opening it
+// throws, as the program refuses it. SaveAs writes the file's bytes back unchanged until something is deleted, and
 // the XML that is left after that. A new drawing is one blank page.
 namespace Pelnotor
 {
@@ -33,9 +34,9 @@ namespace Pelnotor
         private Metafile picture = null;
 
         /// <summary>
-        /// bytes is null for a new blank drawing.
+        /// bytes is null for a new blank drawing, else the bytes of the file fileName.
         /// </summary>
-        internal Document(Application application, byte[] bytes)
+        internal Document(Application application, byte[] bytes, string fileName)
         {
             this.application = application;
             this.xml.PreserveWhitespace = true;
@@ -48,8 +49,12 @@ namespace Pelnotor
             }
             catch (XmlException)
             {
+                if (!fileName.ToLower().EndsWith(".vsd"))
+                    throw new InvalidDataException(fileName + " is not a drawing");
                 this.xml.LoadXml(UnreadDrawing);
             }
+            if (this.PageElements().Count == 0)
+                throw new InvalidDataException(fileName + " is not a drawing");
             this.xml.NodeRemoved += delegate { this.changed = true; };
         }
 

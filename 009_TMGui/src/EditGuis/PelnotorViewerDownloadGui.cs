@@ -126,6 +126,7 @@ namespace TMGui.EditGuis
 			// 
 			// label1
 			// 
+			this.label1.AutoSize = true;
 			this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.label1.Location = new System.Drawing.Point(16, 16);
 			this.label1.Name = "label1";
