@@ -309,17 +309,9 @@ END //
 
 -- ---------------------------------------------------------------- Custom config
 
--- AddCustomConfig passes the model's number (ThreatModel.Id), the other three its Guid. A number
--- names the model with that number, preferring the one whose config this connection asked for
--- last (the program reads the config before it adds one).
-CREATE OR REPLACE PROCEDURE TM_SafeAddCustomConfig(threatmodel VARCHAR(36), configdata LONGTEXT)
+CREATE OR REPLACE PROCEDURE TM_SafeAddCustomConfig(threatmodel CHAR(36), configdata LONGTEXT)
 BEGIN
-  DECLARE tm CHAR(36) DEFAULT threatmodel;
-  IF CHAR_LENGTH(threatmodel) <> 36 THEN
-    SELECT t.ID INTO tm FROM ThreatModels t WHERE COALESCE(t.MyId, 0) = threatmodel
-      ORDER BY t.ID = COALESCE(@TM_LastConfigModel, '') DESC LIMIT 1;
-  END IF;
-  INSERT INTO CustomConfigs (ThreatModel, ConfigData) VALUES (tm, configdata);
+  INSERT INTO CustomConfigs (ThreatModel, ConfigData) VALUES (threatmodel, configdata);
 END //
 
 CREATE OR REPLACE PROCEDURE TM_SafeUpdateCustomConfig(threatmodel CHAR(36), configdata LONGTEXT)
@@ -334,7 +326,6 @@ END //
 
 CREATE OR REPLACE PROCEDURE TM_SafeGetCustomConfig(threatmodel CHAR(36))
 BEGIN
-  SET @TM_LastConfigModel = threatmodel;
   SELECT c.ConfigData FROM CustomConfigs c WHERE c.ThreatModel = threatmodel;
 END //
 

@@ -189,9 +189,20 @@ namespace Security.Tests
 			FeatureArea f1;
 			ThreatModel tm;
 			Product p = NewProduct(out f1, out tm);
-			// As DataUtility.PutCustomConfig: read first, then add (by the model's number) or update.
+			// As DataUtility.PutCustomConfig: read first, then add or update.
 			Assert.Null(admin.GetCustomConfig(tm));
 			Assert.True(admin.AddCustomConfig(tm, "<c>1</c>"));
+			Assert.Equal("<c>1</c>", admin.GetCustomConfig(tm));
+			// a model that shares tm's number gets a config of its own, also on a fresh connection
+			ThreatModel twin = new ThreatModel();
+			twin.Name = "Twin";
+			twin.Product = p.Name;
+			Assert.True(admin.AddThreatModel(f1, twin));
+			Assert.Equal(tm.Id, twin.Id);
+			ThreatModelAdministration fresh = new ThreatModelAdministration(Conn);
+			Assert.True(fresh.Connect());
+			Assert.True(fresh.AddCustomConfig(twin, "<twin/>"), fresh.StrLastSqlException);
+			Assert.Equal("<twin/>", admin.GetCustomConfig(twin));
 			Assert.Equal("<c>1</c>", admin.GetCustomConfig(tm));
 			Assert.True(admin.UpdateCustomConfig(tm, "<c>2</c>"));
 			Assert.Equal("<c>2</c>", admin.GetCustomConfig(tm));

@@ -12,7 +12,7 @@ namespace Security.Tests
 			GLCNode[] n = { new GLCNode("Root", GLCNode.Type.RoundEdgeRectangle), new GLCNode("A", GLCNode.Type.Rectangle),
 				new GLCNode("B", GLCNode.Type.Circle), new GLCNode("C", GLCNode.Type.Square) };
 			GLCEdge[] e = { new GLCEdge(0, 1), new GLCEdge(0, 2), new GLCEdge(1, 3), new GLCEdge(0, 3) };
-			if (and) e[0].andEdge = e[1];
+			if (and) e[1].andEdge = e[0];
 			using (GraphLayoutControl c = new GraphLayoutControl())
 			{
 				c.Graph = new GLCGraph(n, e);

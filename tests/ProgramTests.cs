@@ -129,6 +129,23 @@ namespace Security.Tests
 		}
 
 		[Fact]
+		public void ChildProtectedResourcesShowWholeInTheirPanel()
+		{
+			TMGuiMainForm f = Start();
+			ThreatTarget tt = (ThreatTarget)f.DocumentData.ThreatModel.AddNew(typeof(ThreatTarget));
+			ThreatTargetEditGui te = Select<ThreatTargetEditGui>(f, tt);
+			DataGridGui grid = (DataGridGui)Field(te, "ChildThreatTargetDataGrid");
+			grid.AddNewRow();
+			grid.AddNewRow();
+			Application.DoEvents();
+			Assert.Equal(2, tt.ChildThreatTargets.Count);
+			Assert.True(((Panel)Field(te, "ChildThreatTargetPanel")).ClientRectangle.Contains(grid.Bounds), grid.Bounds.ToString());
+			DataGrid dg = (DataGrid)Field(grid, "DataGrid");
+			Assert.True(dg.ClientRectangle.Contains(dg.GetCellBounds(1, 0)), "the second row shows");
+			f.Dispose();
+		}
+
+		[Fact]
 		public void TheNodePickerLinksAnEntryPointToAThreat()
 		{
 			TMGuiMainForm f = Start();

@@ -73,6 +73,20 @@ namespace Security.Tests
 			TMThreatTreeGraphicalVis vis = Assert.IsType<TMThreatTreeGraphicalVis>(form.Editor);
 			Assert.Equal(4, vis.Graph.node.Length);
 			Assert.Equal(3, vis.Graph.edge.Length);
+			// the AND arc: the later edge below the And node points back at the earlier one
+			Assert.Null(vis.Graph.edge[1].andEdge);
+			Assert.Same(vis.Graph.edge[1], vis.Graph.edge[2].andEdge);
+			// and the arc is in sight: without the link the picture is another
+			System.Drawing.Bitmap arc = vis.GetAsBitmap();
+			vis.Graph.edge[2].andEdge = null;
+			vis.Graph = vis.Graph;
+			System.Drawing.Bitmap none = vis.GetAsBitmap();
+			int differ = 0;
+			for (int x = 0; x < arc.Width; x++)
+				for (int y = 0; y < arc.Height; y++)
+					if (arc.GetPixel(x, y) != none.GetPixel(x, y))
+						differ++;
+			Assert.True(differ > 20, differ + " pixels differ");
 		}
 
 		[Fact]

@@ -195,7 +195,7 @@ namespace TMGui
 			this.Controls.Add(this.DataGrid);
 			this.Controls.Add(this.ToolBar);
 			this.Name = "DataGridGui";
-			this.Size = new System.Drawing.Size(472, 200);
+			this.Size = new System.Drawing.Size(472, 112);
 			this.Load += new System.EventHandler(this.DataGridGui_Load);
 			this.Resize += new System.EventHandler(this.DataGridGui_Resize);
 			((System.ComponentModel.ISupportInitialize)(this.DataGrid)).EndInit();

@@ -41,7 +41,7 @@ namespace TMGui
 
 		/// <summary>
 		/// Adds the nodes of children below the node at index parent; below an And node each edge is
-		/// joined to the next one.
+		/// joined to the one before it, as GraphLayoutControl pairs them.
 		/// </summary>
 		private void AddChildren(TMRegistryConfig.KnownConfig kc, IList children, int parent, string number, bool and, ArrayList nodes, ArrayList edges)
 		{
@@ -52,12 +52,9 @@ namespace TMGui
 				string childNumber = number + (++i).ToString();
 				string label = n.GetSingleLineDisplayName(64);
 				Color back = NodeColor(kc.TtNonMitigatedNodeColor);
-				GLCNode.Type type = GLCNode.Type.Rectangle;
+				// An And node is a box like the others, so that the arc below it stays in sight.
 				if (n.Kind == ThreatTreeNodeKind.And)
-				{
 					label = "AND " + label;
-					type = GLCNode.Type.Circle;
-				}
 				else
 				{
 					if (kc.TtShowDreadInNodes && n.Dread != null)
@@ -71,10 +68,10 @@ namespace TMGui
 				}
 				if (kc.TtShowNumericLabelInNodes)
 					label = childNumber + " " + label;
-				nodes.Add(new GLCNode(label, type, Color.Black, back));
+				nodes.Add(new GLCNode(label, GLCNode.Type.Rectangle, Color.Black, back));
 				GLCEdge edge = new GLCEdge(parent, nodes.Count - 1);
 				if (and && previous != null)
-					previous.andEdge = edge;
+					edge.andEdge = previous;
 				previous = edge;
 				edges.Add(edge);
 				AddChildren(kc, n.Children, nodes.Count - 1, childNumber + ".", n.Kind == ThreatTreeNodeKind.And, nodes, edges);

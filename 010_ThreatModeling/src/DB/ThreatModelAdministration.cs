@@ -302,7 +302,7 @@ namespace ThreatModeling.DB
 
 			SqlParameter[] Parms = new SqlParameter[2];
 
-			Parms[0] = new SqlParameter("@threatmodel", tm.Id);
+			Parms[0] = new SqlParameter("@threatmodel", tm.Guid);
 			Parms[1] = new SqlParameter("@configdata", ConfigData);
 
 			RetVal = _Connection.CallNonQueryStoredProc( "TM_SafeAddCustomConfig", Parms);
