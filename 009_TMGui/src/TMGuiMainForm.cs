@@ -94,8 +94,8 @@ namespace TMGui
 			TMRegistryConfig config = new TMRegistryConfig(RegistryPath);
 			config.LoadFromRegistry();
 			TMGuiMainForm mainForm = new TMGuiMainForm(config);
-			if (args.Length > 0 && !mainForm.OpenFile(args[0]))
-				MessageBox.Show("Couldn't open " + args[0], "Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			if (args.Length > 0)
+				mainForm.OpenFileOrSay(args[0]);
 			Application.Run(mainForm);
 		}
 
@@ -235,6 +235,15 @@ namespace TMGui
 			regConfig.ObjectsConfig.AddRecentDocument(fileName);
 			SetDocument(d);
 			return true;
+		}
+
+		/// <summary>
+		/// OpenFile, saying so when the file cannot be read.
+		/// </summary>
+		private void OpenFileOrSay(string fileName)
+		{
+			if (!OpenFile(fileName))
+				MessageBox.Show("Couldn't open " + fileName, "Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 
 		/// <summary>
@@ -1050,15 +1059,15 @@ namespace TMGui
 			if (!AskToSave())
 				return;
 			string f = AskFileName(new OpenFileDialog(), "Threat Models (*.tmd;*.tmc)|*.tmd;*.tmc");
-			if (f != null && !OpenFile(f))
-				MessageBox.Show("Couldn't open " + f, "Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			if (f != null)
+				OpenFileOrSay(f);
 		}
 
 		private void RecentFileMenuItem_Click(object sender, System.EventArgs e)
 		{
 			string f = ((MenuItem)sender).Text;
-			if (AskToSave() && !OpenFile(f))
-				MessageBox.Show("Couldn't open " + f, "Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			if (AskToSave())
+				OpenFileOrSay(f);
 		}
 
 		private void SaveMenuItem_Click(object sender, System.EventArgs e)

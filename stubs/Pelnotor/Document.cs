@@ -4,8 +4,8 @@
 // Masters/Master elements are the pages, shapes and masters, and deleting one removes its element.
 // A .vsd that is not XML (the binary form) cannot be read here: such a drawing is one page holding
 // one shape, its unread content. Anything else, and XML without a page, is not a drawing: opening it
-// throws, as the program refuses it. SaveAs writes the file's bytes back unchanged until something is deleted, and
-// the XML that is left after that. A new drawing is one blank page.
+// throws, as the program refuses it. SaveAs writes the file's bytes back unchanged until something
+// is deleted, and the XML that is left after that. A new drawing is one blank page.
 namespace Pelnotor
 {
     using System;
