@@ -196,7 +196,7 @@ internal sealed partial class _IViewerEvents_EventProvider : _IViewerEvents_Even
       Monitor.Enter(this);
       try
       {
-         int tmpCnt = m_aEventSinkHelpers.Count;
+         int tmpCnt = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
          // Sinks made for other events have null in m_OnReviewerChangedDelegate and are skipped.
          // If no sink matches, nothing changes.
          for (int i = 0; i < tmpCnt ; i++)
@@ -268,7 +268,7 @@ internal sealed partial class _IViewerEvents_EventProvider : _IViewerEvents_Even
       Monitor.Enter(this);
       try
       {
-         int tmpCnt = m_aEventSinkHelpers.Count;
+         int tmpCnt = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
          for (int i = 0; i < tmpCnt ; i++)
          {
             _IViewerEvents_SinkHelper tmpSink = (_IViewerEvents_SinkHelper) m_aEventSinkHelpers[i];
@@ -325,7 +325,7 @@ internal sealed partial class _IViewerEvents_EventProvider : _IViewerEvents_Even
       Monitor.Enter(this);
       try
       {
-         int tmpCnt = m_aEventSinkHelpers.Count;
+         int tmpCnt = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
          for (int i = 0; i < tmpCnt ; i++)
          {
             _IViewerEvents_SinkHelper tmpSink = (_IViewerEvents_SinkHelper) m_aEventSinkHelpers[i];
@@ -382,7 +382,7 @@ internal sealed partial class _IViewerEvents_EventProvider : _IViewerEvents_Even
       Monitor.Enter(this);
       try
       {
-         int tmpCnt = m_aEventSinkHelpers.Count;
+         int tmpCnt = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
          for (int i = 0; i < tmpCnt ; i++)
          {
             _IViewerEvents_SinkHelper tmpSink = (_IViewerEvents_SinkHelper) m_aEventSinkHelpers[i];
@@ -439,7 +439,7 @@ internal sealed partial class _IViewerEvents_EventProvider : _IViewerEvents_Even
       Monitor.Enter(this);
       try
       {
-         int tmpCnt = m_aEventSinkHelpers.Count;
+         int tmpCnt = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
          for (int i = 0; i < tmpCnt ; i++)
          {
             _IViewerEvents_SinkHelper tmpSink = (_IViewerEvents_SinkHelper) m_aEventSinkHelpers[i];
@@ -496,7 +496,7 @@ internal sealed partial class _IViewerEvents_EventProvider : _IViewerEvents_Even
       Monitor.Enter(this);
       try
       {
-         int tmpCnt = m_aEventSinkHelpers.Count;
+         int tmpCnt = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
          for (int i = 0; i < tmpCnt ; i++)
          {
             _IViewerEvents_SinkHelper tmpSink = (_IViewerEvents_SinkHelper) m_aEventSinkHelpers[i];
@@ -553,7 +553,7 @@ internal sealed partial class _IViewerEvents_EventProvider : _IViewerEvents_Even
       Monitor.Enter(this);
       try
       {
-         int tmpCnt = m_aEventSinkHelpers.Count;
+         int tmpCnt = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
          for (int i = 0; i < tmpCnt ; i++)
          {
             _IViewerEvents_SinkHelper tmpSink = (_IViewerEvents_SinkHelper) m_aEventSinkHelpers[i];
@@ -610,7 +610,7 @@ internal sealed partial class _IViewerEvents_EventProvider : _IViewerEvents_Even
       Monitor.Enter(this);
       try
       {
-         int tmpCnt = m_aEventSinkHelpers.Count;
+         int tmpCnt = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
          for (int i = 0; i < tmpCnt ; i++)
          {
             _IViewerEvents_SinkHelper tmpSink = (_IViewerEvents_SinkHelper) m_aEventSinkHelpers[i];
@@ -667,7 +667,7 @@ internal sealed partial class _IViewerEvents_EventProvider : _IViewerEvents_Even
       Monitor.Enter(this);
       try
       {
-         int tmpCnt = m_aEventSinkHelpers.Count;
+         int tmpCnt = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
          for (int i = 0; i < tmpCnt ; i++)
          {
             _IViewerEvents_SinkHelper tmpSink = (_IViewerEvents_SinkHelper) m_aEventSinkHelpers[i];
