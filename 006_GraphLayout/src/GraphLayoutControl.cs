@@ -472,8 +472,9 @@ namespace GraphLayout {
 
          // Internalise the edges
          edge = new PlacedEdge[graph.edge.Length];
-         for (int i = 0; i < edge.Length; i++) {
+         for (int i = 0; i < edge.Length; i++)
             edge[i] = new PlacedEdge(graph.edge[i].source, graph.edge[i].sink);
+         for (int i = 0; i < edge.Length; i++) {
             if (graph.edge[i].andEdge != null) {
                int index = 0;
                foreach (GLCEdge e in graph.edge) {
