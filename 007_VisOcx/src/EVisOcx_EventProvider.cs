@@ -79,7 +79,7 @@ namespace VisOcx {
                 // sink and is now empty. Example: with one KeyUp and one MouseMove sink, count is
                 // 2 and the connection point stays; removing the MouseMove sink afterwards sees 1
                 // and releases it.
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 // Scans in attach order and stops at the first match, so with the same delegate
                 // attached twice the older sink goes first.
                 for (int i = 0; i < count; i++) {
@@ -137,7 +137,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_KeyPress(EVisOcx_KeyPressEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_KeyPressDelegate != null && sinkHelper.m_KeyPressDelegate.Equals(value)) {
@@ -177,7 +177,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_KeyDown(EVisOcx_KeyDownEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_KeyDownDelegate != null && sinkHelper.m_KeyDownDelegate.Equals(value)) {
@@ -217,7 +217,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_MouseUp(EVisOcx_MouseUpEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_MouseUpDelegate != null && sinkHelper.m_MouseUpDelegate.Equals(value)) {
@@ -256,7 +256,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_MouseMove(EVisOcx_MouseMoveEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_MouseMoveDelegate != null && sinkHelper.m_MouseMoveDelegate.Equals(value)) {
@@ -295,7 +295,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_MouseDown(EVisOcx_MouseDownEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_MouseDownDelegate != null && sinkHelper.m_MouseDownDelegate.Equals(value)) {
@@ -335,7 +335,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_OnKeystrokeMessageForAddon(EVisOcx_OnKeystrokeMessageForAddonEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_OnKeystrokeMessageForAddonDelegate != null && sinkHelper.m_OnKeystrokeMessageForAddonDelegate.Equals(value)) {
@@ -374,7 +374,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_WindowCloseCanceled(EVisOcx_WindowCloseCanceledEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_WindowCloseCanceledDelegate != null && sinkHelper.m_WindowCloseCanceledDelegate.Equals(value)) {
@@ -413,7 +413,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_QueryCancelWindowClose(EVisOcx_QueryCancelWindowCloseEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_QueryCancelWindowCloseDelegate != null && sinkHelper.m_QueryCancelWindowCloseDelegate.Equals(value)) {
@@ -453,7 +453,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_ViewChanged(EVisOcx_ViewChangedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_ViewChangedDelegate != null && sinkHelper.m_ViewChangedDelegate.Equals(value)) {
@@ -493,7 +493,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_WindowChanged(EVisOcx_WindowChangedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_WindowChangedDelegate != null && sinkHelper.m_WindowChangedDelegate.Equals(value)) {
@@ -531,7 +531,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_WindowTurnedToPage(EVisOcx_WindowTurnedToPageEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_WindowTurnedToPageDelegate != null && sinkHelper.m_WindowTurnedToPageDelegate.Equals(value)) {
@@ -570,7 +570,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_BeforeWindowPageTurn(EVisOcx_BeforeWindowPageTurnEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_BeforeWindowPageTurnDelegate != null && sinkHelper.m_BeforeWindowPageTurnDelegate.Equals(value)) {
@@ -610,7 +610,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_BeforeWindowSelDelete(EVisOcx_BeforeWindowSelDeleteEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_BeforeWindowSelDeleteDelegate != null && sinkHelper.m_BeforeWindowSelDeleteDelegate.Equals(value)) {
@@ -649,7 +649,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_WindowActivated(EVisOcx_WindowActivatedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_WindowActivatedDelegate != null && sinkHelper.m_WindowActivatedDelegate.Equals(value)) {
@@ -687,7 +687,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_BeforeWindowClosed(EVisOcx_BeforeWindowClosedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_BeforeWindowClosedDelegate != null && sinkHelper.m_BeforeWindowClosedDelegate.Equals(value)) {
@@ -727,7 +727,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_SelectionChanged(EVisOcx_SelectionChangedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_SelectionChangedDelegate != null && sinkHelper.m_SelectionChangedDelegate.Equals(value)) {
@@ -765,7 +765,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_ConvertToGroupCanceled(EVisOcx_ConvertToGroupCanceledEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_ConvertToGroupCanceledDelegate != null && sinkHelper.m_ConvertToGroupCanceledDelegate.Equals(value)) {
@@ -804,7 +804,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_QueryCancelConvertToGroup(EVisOcx_QueryCancelConvertToGroupEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_QueryCancelConvertToGroupDelegate != null && sinkHelper.m_QueryCancelConvertToGroupDelegate.Equals(value)) {
@@ -842,7 +842,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_UngroupCanceled(EVisOcx_UngroupCanceledEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_UngroupCanceledDelegate != null && sinkHelper.m_UngroupCanceledDelegate.Equals(value)) {
@@ -881,7 +881,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_QueryCancelUngroup(EVisOcx_QueryCancelUngroupEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_QueryCancelUngroupDelegate != null && sinkHelper.m_QueryCancelUngroupDelegate.Equals(value)) {
@@ -920,7 +920,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_SelectionDeleteCanceled(EVisOcx_SelectionDeleteCanceledEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_SelectionDeleteCanceledDelegate != null && sinkHelper.m_SelectionDeleteCanceledDelegate.Equals(value)) {
@@ -960,7 +960,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_QueryCancelSelectionDelete(EVisOcx_QueryCancelSelectionDeleteEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_QueryCancelSelectionDeleteDelegate != null && sinkHelper.m_QueryCancelSelectionDeleteDelegate.Equals(value)) {
@@ -999,7 +999,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_ShapeExitedTextEdit(EVisOcx_ShapeExitedTextEditEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_ShapeExitedTextEditDelegate != null && sinkHelper.m_ShapeExitedTextEditDelegate.Equals(value)) {
@@ -1037,7 +1037,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_BeforeShapeTextEdit(EVisOcx_BeforeShapeTextEditEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_BeforeShapeTextEditDelegate != null && sinkHelper.m_BeforeShapeTextEditDelegate.Equals(value)) {
@@ -1076,7 +1076,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_ShapeParentChanged(EVisOcx_ShapeParentChangedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_ShapeParentChangedDelegate != null && sinkHelper.m_ShapeParentChangedDelegate.Equals(value)) {
@@ -1114,7 +1114,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_PageDeleteCanceled(EVisOcx_PageDeleteCanceledEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_PageDeleteCanceledDelegate != null && sinkHelper.m_PageDeleteCanceledDelegate.Equals(value)) {
@@ -1153,7 +1153,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_QueryCancelPageDelete(EVisOcx_QueryCancelPageDeleteEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_QueryCancelPageDeleteDelegate != null && sinkHelper.m_QueryCancelPageDeleteDelegate.Equals(value)) {
@@ -1192,7 +1192,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_MasterDeleteCanceled(EVisOcx_MasterDeleteCanceledEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_MasterDeleteCanceledDelegate != null && sinkHelper.m_MasterDeleteCanceledDelegate.Equals(value)) {
@@ -1230,7 +1230,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_QueryCancelMasterDelete(EVisOcx_QueryCancelMasterDeleteEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_QueryCancelMasterDeleteDelegate != null && sinkHelper.m_QueryCancelMasterDeleteDelegate.Equals(value)) {
@@ -1268,7 +1268,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_StyleDeleteCanceled(EVisOcx_StyleDeleteCanceledEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_StyleDeleteCanceledDelegate != null && sinkHelper.m_StyleDeleteCanceledDelegate.Equals(value)) {
@@ -1307,7 +1307,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_QueryCancelStyleDelete(EVisOcx_QueryCancelStyleDeleteEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_QueryCancelStyleDeleteDelegate != null && sinkHelper.m_QueryCancelStyleDeleteDelegate.Equals(value)) {
@@ -1346,7 +1346,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_DocumentCloseCanceled(EVisOcx_DocumentCloseCanceledEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_DocumentCloseCanceledDelegate != null && sinkHelper.m_DocumentCloseCanceledDelegate.Equals(value)) {
@@ -1385,7 +1385,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_QueryCancelDocumentClose(EVisOcx_QueryCancelDocumentCloseEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_QueryCancelDocumentCloseDelegate != null && sinkHelper.m_QueryCancelDocumentCloseDelegate.Equals(value)) {
@@ -1425,7 +1425,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_BeforeDocumentSaveAs(EVisOcx_BeforeDocumentSaveAsEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_BeforeDocumentSaveAsDelegate != null && sinkHelper.m_BeforeDocumentSaveAsDelegate.Equals(value)) {
@@ -1464,7 +1464,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_BeforeDocumentSave(EVisOcx_BeforeDocumentSaveEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_BeforeDocumentSaveDelegate != null && sinkHelper.m_BeforeDocumentSaveDelegate.Equals(value)) {
@@ -1502,7 +1502,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_DesignModeEntered(EVisOcx_DesignModeEnteredEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_DesignModeEnteredDelegate != null && sinkHelper.m_DesignModeEnteredDelegate.Equals(value)) {
@@ -1541,7 +1541,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_RunModeEntered(EVisOcx_RunModeEnteredEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_RunModeEnteredDelegate != null && sinkHelper.m_RunModeEnteredDelegate.Equals(value)) {
@@ -1579,7 +1579,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_BeforeSelectionDelete(EVisOcx_BeforeSelectionDeleteEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_BeforeSelectionDeleteDelegate != null && sinkHelper.m_BeforeSelectionDeleteDelegate.Equals(value)) {
@@ -1617,7 +1617,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_ShapeAdded(EVisOcx_ShapeAddedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_ShapeAddedDelegate != null && sinkHelper.m_ShapeAddedDelegate.Equals(value)) {
@@ -1655,7 +1655,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_BeforePageDelete(EVisOcx_BeforePageDeleteEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_BeforePageDeleteDelegate != null && sinkHelper.m_BeforePageDeleteDelegate.Equals(value)) {
@@ -1693,7 +1693,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_PageChanged(EVisOcx_PageChangedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_PageChangedDelegate != null && sinkHelper.m_PageChangedDelegate.Equals(value)) {
@@ -1731,7 +1731,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_PageAdded(EVisOcx_PageAddedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_PageAddedDelegate != null && sinkHelper.m_PageAddedDelegate.Equals(value)) {
@@ -1769,7 +1769,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_BeforeMasterDelete(EVisOcx_BeforeMasterDeleteEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_BeforeMasterDeleteDelegate != null && sinkHelper.m_BeforeMasterDeleteDelegate.Equals(value)) {
@@ -1808,7 +1808,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_MasterChanged(EVisOcx_MasterChangedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_MasterChangedDelegate != null && sinkHelper.m_MasterChangedDelegate.Equals(value)) {
@@ -1846,7 +1846,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_MasterAdded(EVisOcx_MasterAddedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_MasterAddedDelegate != null && sinkHelper.m_MasterAddedDelegate.Equals(value)) {
@@ -1885,7 +1885,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_BeforeStyleDelete(EVisOcx_BeforeStyleDeleteEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_BeforeStyleDeleteDelegate != null && sinkHelper.m_BeforeStyleDeleteDelegate.Equals(value)) {
@@ -1924,7 +1924,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_StyleChanged(EVisOcx_StyleChangedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_StyleChangedDelegate != null && sinkHelper.m_StyleChangedDelegate.Equals(value)) {
@@ -1962,7 +1962,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_StyleAdded(EVisOcx_StyleAddedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_StyleAddedDelegate != null && sinkHelper.m_StyleAddedDelegate.Equals(value)) {
@@ -2000,7 +2000,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_BeforeDocumentClose(EVisOcx_BeforeDocumentCloseEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_BeforeDocumentCloseDelegate != null && sinkHelper.m_BeforeDocumentCloseDelegate.Equals(value)) {
@@ -2038,7 +2038,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_DocumentChanged(EVisOcx_DocumentChangedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_DocumentChangedDelegate != null && sinkHelper.m_DocumentChangedDelegate.Equals(value)) {
@@ -2076,7 +2076,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_DocumentSavedAs(EVisOcx_DocumentSavedAsEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_DocumentSavedAsDelegate != null && sinkHelper.m_DocumentSavedAsDelegate.Equals(value)) {
@@ -2114,7 +2114,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_DocumentSaved(EVisOcx_DocumentSavedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_DocumentSavedDelegate != null && sinkHelper.m_DocumentSavedDelegate.Equals(value)) {
@@ -2153,7 +2153,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_DocumentCreated(EVisOcx_DocumentCreatedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_DocumentCreatedDelegate != null && sinkHelper.m_DocumentCreatedDelegate.Equals(value)) {
@@ -2191,7 +2191,7 @@ namespace VisOcx {
         /// </summary>
         public void remove_DocumentOpened(EVisOcx_DocumentOpenedEventHandler value) {
             lock (this) {
-                int count = this.m_aEventSinkHelpers.Count;
+                int count = this.m_aEventSinkHelpers == null ? 0 : this.m_aEventSinkHelpers.Count;
                 for (int i = 0; i < count; i++) {
                     EVisOcx_SinkHelper sinkHelper = (EVisOcx_SinkHelper)this.m_aEventSinkHelpers[i];
                     if (sinkHelper.m_DocumentOpenedDelegate != null && sinkHelper.m_DocumentOpenedDelegate.Equals(value)) {
