@@ -118,7 +118,10 @@ namespace ThreatModeling.CustomSVG
 			if (this.dragging)
 			{
 				this.dragging = false;
-				this.pos++;
+				if (this.path == null)
+					this.pos = 0;
+				else
+					this.pos++;
 			}
 		}
 	}
