@@ -74,7 +74,7 @@ namespace ThreatModeling.CustomSVG
 		/// </summary>
 		protected override void OnKeyPress(object sender, KeyPressEventArgs e)
 		{
-			if (!char.IsControl(e.KeyChar))
+			if (text != null && !char.IsControl(e.KeyChar))
 			{
 				string right = this.insertPos < text.Value.Length ? 
 					text.Value.Substring(this.insertPos+1) : "";
