@@ -82,6 +82,8 @@ namespace TMGui
 		    {
 		        users = tmadmin.GetUsers();
 		        tree = tmadmin.GetTreeFromDb(null, true, true);
+		        if (tree == null || users == null)
+		            return (HandleSqlError(tmadmin));
 
                 tmData.ProductsAndUsers.DatabaseName = tmData.Config.ObjectsConfig.DatabaseName;
                 tmData.ProductsAndUsers.DatabaseServer = tmData.Config.ObjectsConfig.DatabaseServer;
@@ -93,8 +95,8 @@ namespace TMGui
                     tmData.ProductsAndUsers.AddUser(user);
 				}
 
-                // tree is iterated before the null check below, so a null tree throws
-                // NullReferenceException here.
+                // tree and users were checked for null above, before the local lists were
+                // cleared.
                 foreach (Product item in tree)
 				{
                     tmData.ProductsAndUsers.AddProduct(item);
@@ -492,7 +494,8 @@ namespace TMGui
                     if (!_Connection.CallNonQueryStoredProc("TM_UpdateEntryPoint", pars))
 						return (false);
 
-					PutTrustLevelLinks(tm, entry, null, _Connection);
+					if (!PutTrustLevelLinks(tm, entry, null, _Connection))
+						return (false);
 
 					if (!entry.HasValidSqlId)
 						entry.HasValidSqlId = true;
@@ -503,7 +506,8 @@ namespace TMGui
                     if (!_Connection.CallNonQueryStoredProc("TM_AddEntryPoint", pars))
 						return (false);
 
-					PutTrustLevelLinks(tm, entry, null, _Connection);
+					if (!PutTrustLevelLinks(tm, entry, null, _Connection))
+						return (false);
 
 					if (!entry.HasValidSqlId)
 						entry.HasValidSqlId = true;
@@ -916,11 +920,16 @@ namespace TMGui
                     if (!_Connection.CallNonQueryStoredProc("TM_UpdateThreat", pars))
                         return (false);
 
-                    PutThreatTrees(tm, t, _Connection);
-                    PutStride(tm, t, _Connection);
-                    PutInvestigation(tm, t, _Connection);
-                    PutVulnerabilities(tm, t, _Connection);
-                    PutThreatLinks(tm, t, _Connection);
+                    if (!PutThreatTrees(tm, t, _Connection))
+                        return (false);
+                    if (!PutStride(tm, t, _Connection))
+                        return (false);
+                    if (!PutInvestigation(tm, t, _Connection))
+                        return (false);
+                    if (!PutVulnerabilities(tm, t, _Connection))
+                        return (false);
+                    if (!PutThreatLinks(tm, t, _Connection))
+                        return (false);
 
                     if (!t.HasValidSqlId)
                         t.HasValidSqlId = true;
@@ -931,11 +940,16 @@ namespace TMGui
                     if (!_Connection.CallNonQueryStoredProc("TM_AddThreat", pars))
                         return (false);
 
-                    PutThreatTrees(tm, t, _Connection);
-                    PutInvestigation(tm, t, _Connection);
-                    PutStride(tm, t, _Connection);
-                    PutVulnerabilities(tm, t, _Connection);
-                    PutThreatLinks(tm, t, _Connection);
+                    if (!PutThreatTrees(tm, t, _Connection))
+                        return (false);
+                    if (!PutInvestigation(tm, t, _Connection))
+                        return (false);
+                    if (!PutStride(tm, t, _Connection))
+                        return (false);
+                    if (!PutVulnerabilities(tm, t, _Connection))
+                        return (false);
+                    if (!PutThreatLinks(tm, t, _Connection))
+                        return (false);
 
                     if (!t.HasValidSqlId)
                         t.HasValidSqlId = true;
@@ -1014,7 +1028,8 @@ namespace TMGui
                     if (!_Connection.CallNonQueryStoredProc("TM_UpdateThreatTarget", pars))
 						return (false);
 
-					PutTrustLevelLinks(tm, null, entry, _Connection);
+					if (!PutTrustLevelLinks(tm, null, entry, _Connection))
+						return (false);
 
 					if (!entry.HasValidSqlId)
 						entry.HasValidSqlId = true;
@@ -1025,7 +1040,8 @@ namespace TMGui
                     if (!_Connection.CallNonQueryStoredProc("TM_AddThreatTarget", pars))
 						return (false);
 
-					PutTrustLevelLinks(tm, null, entry, _Connection);
+					if (!PutTrustLevelLinks(tm, null, entry, _Connection))
+						return (false);
 
 					if (!entry.HasValidSqlId)
 						entry.HasValidSqlId = true;
@@ -1213,7 +1229,8 @@ namespace TMGui
                     if (!_Connection.CallNonQueryStoredProc("TM_UpdateVulnerability", pars))
                         return (false);
 
-                    PutDread(tm, vuln, _Connection);
+                    if (!PutDread(tm, vuln, _Connection))
+                        return (false);
 
                     if (!vuln.HasValidSqlId)
                         vuln.HasValidSqlId = true;
@@ -1224,7 +1241,8 @@ namespace TMGui
                     if (!_Connection.CallNonQueryStoredProc("TM_AddVulnerability", pars))
                         return (false);
 
-                    PutDread(tm, vuln, _Connection);
+                    if (!PutDread(tm, vuln, _Connection))
+                        return (false);
 
                     if (!vuln.HasValidSqlId)
                         vuln.HasValidSqlId = true;
