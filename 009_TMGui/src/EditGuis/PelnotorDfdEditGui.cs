@@ -623,12 +623,11 @@ namespace TMGui.EditGuis
 				// Read in the VDX file as a Xml file
 				else
 				{
+					XmlDocument xml = new XmlDocument();
+					xml.Load(fs);
 					this.dfd.UseAlternateDfd = false;
 					this.dfd.AlternateDfd = null;
-
-					if (dfd.Dfd == null)
-						dfd.Dfd = new XmlDocument();
-					dfd.Dfd.Load(fs);
+					dfd.Dfd = xml;
 				}
 
 				fs.Flush();

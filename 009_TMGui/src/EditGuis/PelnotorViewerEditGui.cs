@@ -429,13 +429,11 @@ namespace TMGui.EditGuis
 						} 
 						else 
 						{
+							XmlDocument doc = new XmlDocument();
+							doc.Load(fs);
 							dfd.UseAlternateDfd = false;
 							dfd.AlternateDfd = null;
-							if (dfd.Dfd == null) 
-							{
-								dfd.Dfd = new XmlDocument();
-							}
-							dfd.Dfd.Load(fs);
+							dfd.Dfd = doc;
 						}
 						fs.Flush();
 					}
