@@ -234,6 +234,7 @@ namespace TMGui
         /// </summary>
         public bool NewThreatModel(string title,string templateFile)
         {
+            ThreatModelDocument previous = _tmd;
             if (templateFile == null)
             {
                 this._tmd = TMDocumentHelper.CreateNew(title);
@@ -256,7 +257,10 @@ namespace TMGui
 				return true;
 			}
 			else
+			{
+				_tmd = previous;
 				return false;
+			}
         }
 
 
@@ -339,6 +343,7 @@ namespace TMGui
             {
                 using (System.IO.FileStream fileStream = new System.IO.FileStream(Filename, System.IO.FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
+                    ThreatModelDocument previous = _tmd;
                     bool compressed = false;
                     if (fileStream.Length >= Constants.CompressedFileHeader.Length)
                     {
@@ -373,12 +378,11 @@ namespace TMGui
                         _tmd = TMDocumentHelper.LoadDocumentFromStreamAsXml(fileStream);
                     }
                     
-                    // The file name and saved flag are set before the null check, so a failed
-                    // parse still replaces the current name.
-                    _ThreatModelFilename = Filename;
-                    _ThreatModelSaved = true;
+                    // The file name and saved flag are set only after a successful parse.
 					if (_tmd != null)
 					{
+						_ThreatModelFilename = Filename;
+						_ThreatModelSaved = true;
 						if (_tmd.ProductsAndUsers != null)
 						{
 							_ProductsAndUsersChanged = false;
@@ -390,6 +394,7 @@ namespace TMGui
 					}
 					else
 					{
+						_tmd = previous;
 						return false;
 					}
                 }
