@@ -362,11 +362,9 @@ namespace TMGui
 							o = pi.GetValue(root, null);
 							foreach(TreeNode childNode in tn.Nodes)
 								{
-								// A child node is matched to this property by the runtime type of
-								// its Tag equalling the declared property type, so a value whose
-								// runtime type is a subclass never matches and gets a new node on
-								// every update.
-								if(childNode.Tag.GetType() == pi.PropertyType)
+								// A child node is matched to this property when its Tag is an
+								// instance of the declared property type, subclasses included.
+								if(pi.PropertyType.IsInstanceOfType(childNode.Tag))
 									{
 									TMBaseDocumentObject d;
 									d = o as TMBaseDocumentObject;
@@ -405,19 +403,18 @@ namespace TMGui
 							UpdateNodeObject(userNode, o, LeafTypes, HideInactive);
 							break;
 						// The property's value is merged into this same node without renaming it;
-						// the fourth argument is HideInactive, passed here as false.
+						// the fourth argument is UpdateNode, passed here as false.
 						case NodeType.Passthrough:
 							if ((o = pi.GetValue(root, null)) == null) break;
-							// This calls the four-argument overload, so false goes into
-							// HideInactive while UpdateNode is true, which overwrites this node's
-							// text, tag and icon with the property value's.
-							UpdateNodeObject(tn, o, LeafTypes, false);
+							// UpdateNode is false, so this node keeps its own text, tag and icon,
+							// and HideInactive is passed on to the value's subtree.
+							UpdateNodeObject(tn, o, LeafTypes, false, HideInactive);
 							break;
 						case NodeType.Property:
 							o = pi.GetValue(root, null);
 							foreach(TreeNode childNode in tn.Nodes)
 								{
-								if(childNode.Tag.GetType() == pi.PropertyType)
+								if(pi.PropertyType.IsInstanceOfType(childNode.Tag))
 									{
 									TMBaseDocumentObject d;
 									d = o as TMBaseDocumentObject;
