@@ -373,8 +373,8 @@ namespace TMGui
 		private void EditPanel_Resize(object sender, System.EventArgs e)
 		{
 			Control c = (Control)sender;
-			// Keeps a 20 px margin, e.g. a 472x256 panel gives 452x236.
-			DescriptionTextBox.Size = new Size(c.Size.Width - 20, c.Size.Height - 20);
+			// Keeps a 20 px margin right of the box's left offset, e.g. a 472x256 panel gives 364x236.
+			DescriptionTextBox.Size = new Size(c.Size.Width - DescriptionTextBox.Left - 20, c.Size.Height - 20);
 		}
 
 		private void Delete_Click(object sender, System.EventArgs e)
