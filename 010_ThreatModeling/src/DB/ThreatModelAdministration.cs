@@ -1080,7 +1080,7 @@ namespace ThreatModeling.DB
 			// remove any that don't belong (in case refreshing)
 			if (Refresh)
 			{
-				ArrayList		S = feature.ThreatModels;
+				ArrayList		S = new ArrayList(feature.ThreatModels);
 				bool			Found;
 
 				foreach (ThreatModel t in S)
@@ -1152,7 +1152,7 @@ namespace ThreatModeling.DB
 
 			if (Refresh)
 			{
-				ArrayList		S = feature.ChildFeatures;
+				ArrayList		S = new ArrayList(feature.ChildFeatures);
 				bool			Found;
 
 				// Children are recursed into before the stale check, so a node that is about to be
