@@ -107,7 +107,7 @@ namespace ThreatModeling.DB
 					// Recursive removal goes children first, so every child feature area and
 					// threat model is deleted before the product row itself is removed.
 					FeatureArea fa = this.GetRootFeatureArea(p);
-					FeatureArea[] fas = this.GetChildFeatureAreas(fa);
+					FeatureArea[] fas = (fa == null) ? new FeatureArea[0] : this.GetChildFeatureAreas(fa);
 					foreach(FeatureArea fai in fas)
 					{
 						this.RemoveFeatureArea(fai, Recurse);
@@ -732,9 +732,8 @@ namespace ThreatModeling.DB
 			// by the database.
 			if(Refresh)
 			{
-				ArrayList al = feature.ThreatModels;
-				// This removes items from the list being enumerated, so feature.ThreatModels must
-				// return a copy, or ArrayList will throw on the next step.
+				// Items are removed from feature.ThreatModels, so a copy is enumerated.
+				ArrayList al = new ArrayList(feature.ThreatModels);
 				foreach(ThreatModel tm in al)
 				{
 					bool found = false;
@@ -797,9 +796,8 @@ namespace ThreatModeling.DB
 			}
 			if(Refresh)
 			{
-				ArrayList al = feature.ChildFeatures;
-				// This removes items from the list being enumerated, so feature.ChildFeatures must
-				// return a copy, or ArrayList will throw.
+				// Items are removed from feature.ChildFeatures, so a copy is enumerated.
+				ArrayList al = new ArrayList(feature.ChildFeatures);
 				foreach(FeatureArea tfa in al)
 				{
 					if(GetThreatModels)
@@ -877,7 +875,11 @@ namespace ThreatModeling.DB
 			ArrayList al = new ArrayList();
 			Product[] tmps = null;
 			tmps = this.GetProducts();
-			// GetProducts can return null, and this loop does not guard against that.
+			// GetProducts can return null, in which case the tree is left as it is.
+			if(tmps == null)
+			{
+				return;
+			}
 			foreach(Product tmp in tmps)
 			{
 				Product add = null;
