@@ -461,7 +461,7 @@ namespace ThreatModeling.DB
 			// Threat models are found by product and name, and the first matching row's ID is
 			// used. The later access calls need that ID, not the object's own Guid.
 			DataSet ds = _Connection.CallDataSetStoredProc("TM_GetThreatModels", sqlparams);
-			if(ds.Tables[0] == null || ds.Tables[0].Rows.Count == 0)
+			if(ds == null || ds.Tables[0] == null || ds.Tables[0].Rows.Count == 0)
 			{
 				return false;
 			}
@@ -489,7 +489,7 @@ namespace ThreatModeling.DB
 			};
 
 			DataSet ds = _Connection.CallDataSetStoredProc("TM_GetThreatModels", sqlparams);
-			if(ds.Tables[0] == null || ds.Tables[0].Rows.Count == 0)
+			if(ds == null || ds.Tables[0] == null || ds.Tables[0].Rows.Count == 0)
 			{
 				return false;
 			}
@@ -505,6 +505,10 @@ namespace ThreatModeling.DB
 
 		public bool GrantAccessToFeatureArea(User user, FeatureArea fa, bool ReadOnly)
 		{
+			if(fa == null)
+			{
+				return false;
+			}
 			SqlParameter[] sqlparams = {
 				new SqlParameter("@id", fa.Guid),
 				new SqlParameter("@nameindb", user.NameInDb)
@@ -520,6 +524,10 @@ namespace ThreatModeling.DB
 
 		public bool RevokeAccessToFeatureArea(User user, FeatureArea fa)
 		{
+			if(fa == null)
+			{
+				return false;
+			}
 			SqlParameter[] sqlparams = {
 				new SqlParameter("@id", fa.Guid),
 				new SqlParameter("@nameindb", user.NameInDb)
@@ -668,6 +676,10 @@ namespace ThreatModeling.DB
 			// Each returned area is marked as a root. Only the first row is used; an empty result
 			// gives null.
 			DataSet ds = _Connection.CallDataSetStoredProc("TM_GetChildFeatureAreas", sqlparams);
+			if(ds == null)
+			{
+				return null;
+			}
 			foreach(DataRow r in ds.Tables[0].Rows)
 			{
 				FeatureArea t = new FeatureArea(r["Name"].ToString(), r["Description"].ToString());
