@@ -318,9 +318,8 @@ namespace ThreatModeling.DataFlowDiagram
 			sa[1] = new SqlParameter("@name", this._Name);
 			sa[2] = new SqlParameter("@description", this._Description);
 			sa[3] = new SqlParameter("@level", this._Level);
-			// _Dfd must not be null here; its OuterXml is read unconditionally. The same holds in
-			// GetAsUpdate.
-			sa[4] = new SqlParameter("@dfd", this._Dfd.OuterXml);
+			// A null _Dfd is stored as a database null. The same holds in GetAsUpdate.
+			sa[4] = new SqlParameter("@dfd", this._Dfd == null ? (object)DBNull.Value : this._Dfd.OuterXml);
 			sa[5] = new SqlParameter("@myid", this._Id);
 			sa[6] = new SqlParameter("@inactive", this._Inactive);
 			sa[7] = new SqlParameter("@threatmodel", fk);
@@ -337,9 +336,12 @@ namespace ThreatModeling.DataFlowDiagram
 			d._Name = string.Copy(r["Name"].ToString());
 			d._Description = string.Copy(r["Description"].ToString());
 			d._Level = (int)r["Level"];
-			d._Dfd = new XmlDocument();
-			// The Dfd column must hold well-formed XML text; a DBNull value fails the string cast.
-			d._Dfd.LoadXml((string)r["Dfd"]);
+			// A database null is read back as a null _Dfd, as GetAsAdd stores it.
+			if (!(r["Dfd"] is System.DBNull))
+			{
+				d._Dfd = new XmlDocument();
+				d._Dfd.LoadXml((string)r["Dfd"]);
+			}
 			d._Guid = (System.Guid)r["ID"];
 			d._HasValidSqlId = true;
 			d._Id = (int)r["MyId"];
@@ -372,7 +374,7 @@ namespace ThreatModeling.DataFlowDiagram
 			sa[1] = new SqlParameter("@name", this._Name);
 			sa[2] = new SqlParameter("@description", this._Description);
 			sa[3] = new SqlParameter("@level", this._Level);
-			sa[4] = new SqlParameter("@dfd", this._Dfd.OuterXml);
+			sa[4] = new SqlParameter("@dfd", this._Dfd == null ? (object)DBNull.Value : this._Dfd.OuterXml);
 			sa[5] = new SqlParameter("@threatmodel", fk);
 			sa[6] = new SqlParameter("@myid", this._Id);
 			sa[7] = new SqlParameter("@inactive", this._Inactive);
