@@ -164,10 +164,9 @@ namespace ThreatModeling
 		public bool IsLink		{get {return _IncludeNodeType == NodeType.Link;}}
 		public bool IsArray		{get {return _IncludeNodeType == NodeType.Array;}}
 		/// <summary>
-		/// Compares against NodeType.Link, the same test as IsLink, so IsObject and IsLink always
-		/// return the same value.
+		/// Compares against NodeType.Object, so IsObject is true only for object nodes.
 		/// </summary>
-		public bool IsObject		{get {return _IncludeNodeType == NodeType.Link;}}
+		public bool IsObject		{get {return _IncludeNodeType == NodeType.Object;}}
 
 		public Type ObjectType		{get {return _ObjectType;}
 			set {_ObjectType = value;}}
