@@ -110,6 +110,20 @@ namespace ThreatModeling.Info
 		public void MergeFeaturesByName(FeatureArea mergeTo,FeatureArea mergeFrom)
 		{
 			bool found;
+			foreach (ThreatModel tmFrom in mergeFrom.ThreatModels)
+			{
+				found = false;
+				foreach (ThreatModel tmTo in mergeTo.ThreatModels)
+				{
+					if (tmTo.Guid == tmFrom.Guid)
+					{
+						found = true;
+						break;
+					}
+				}
+				if (!found)
+					mergeTo.ThreatModels.Add(tmFrom);
+			}
 			// Matching is by exact, case-sensitive Name. Unmatched source features are added by
 			// reference, not copied, so they become shared with mergeFrom.
 			foreach (FeatureArea faFrom in mergeFrom.ChildFeatures)
