@@ -73,7 +73,7 @@ namespace ThreatModeling.Info
       /// </summary>
       public override string GetSingleLineDisplayName(int maxlen)
       {
-         string s = string.Copy(_Description);
+         string s = _Description == null ? string.Empty : string.Copy(_Description);
          if(s.Length>maxlen) s = s.Substring(0,maxlen);
          return s;
       }
