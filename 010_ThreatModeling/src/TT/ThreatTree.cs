@@ -37,6 +37,7 @@ namespace ThreatModeling.TT
 		private Size					_ScaleToImageSize = new Size();
 		protected EventHandler		handler = null;
 		protected DREAD _InitialDread = null;
+		private static XmlSerializer	_TreeSerializer = null;
 
 		#endregion
 
@@ -261,7 +262,8 @@ namespace ThreatModeling.TT
 			Xa.XmlIgnore = true;
 			XmlAttributeOverrides	Xao = new XmlAttributeOverrides();
 
-			XmlSerializer		xs = new XmlSerializer(typeof(TreeWrapper),Xao);
+			if (_TreeSerializer == null) _TreeSerializer = new XmlSerializer(typeof(TreeWrapper),Xao);
+			XmlSerializer		xs = _TreeSerializer;
 			MemoryStream			ms = new MemoryStream();
 			xs.Serialize(ms, tw);
 			UTF8Encoding			encoding = new UTF8Encoding();
