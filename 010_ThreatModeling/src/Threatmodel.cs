@@ -511,6 +511,8 @@ namespace ThreatModeling
 			// Every list both raises Changed into this model and keeps the same handler for the
 			// items it holds, so an edit anywhere below reaches ChangeHandler.
 			cHandler = new EventHandler(this.ChangeHandler);
+			_InternalSecurityNotes.Changed += cHandler;
+			_InternalSecurityNotes.Handler = cHandler;
 			_EntryPoints.Changed += cHandler;
 			_EntryPoints.Handler = cHandler;
 			_TrustLevels.Changed += cHandler;
@@ -565,6 +567,8 @@ namespace ThreatModeling
 			_Product = String.Copy(Product);
 
 			cHandler = new EventHandler(this.ChangeHandler);
+			_InternalSecurityNotes.Changed += cHandler;
+			_InternalSecurityNotes.Handler = cHandler;
 			_EntryPoints.Changed += cHandler;
 			_EntryPoints.Handler = cHandler;
 			_TrustLevels.Changed += cHandler;
@@ -1179,6 +1183,10 @@ namespace ThreatModeling
       if ( o != null )
         return o;
 
+      o = FindObject ( _InternalSecurityNotes, g );
+      if ( o != null )
+        return o;
+
       o = FindObject ( _ImplementationAssumptions, g );
       if ( o != null )
         return o;
@@ -1248,6 +1256,10 @@ namespace ThreatModeling
           tb.ResetGuid ( Recurse );
         }
         foreach ( TMBaseDocumentObject tb in _ExternalSecurityNotes )
+        {
+          tb.ResetGuid ( Recurse );
+        }
+        foreach ( TMBaseDocumentObject tb in _InternalSecurityNotes )
         {
           tb.ResetGuid ( Recurse );
         }
