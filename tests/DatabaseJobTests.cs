@@ -95,6 +95,11 @@ namespace Security.Tests
 			d.Dfd = new XmlDocument();
 			d.Dfd.LoadXml("<svg><rect/></svg>");
 			d.DrawingType = DfdDrawingType.CustomSvgDfd;
+			DFD vsd = (DFD)tm.AddNew(typeof(DFD));
+			vsd.Name = "Inside";
+			vsd.Description = "";
+			vsd.DrawingType = DfdDrawingType.PelnotorDfd;
+			vsd.AlternateDfd = new byte[] { 0xD0, 0xCF, 0x11, 0xE0 };
 			Threat t = (Threat)tm.AddNew(typeof(Threat));
 			t.Name = "Spoof";
 			t.Stride.Spoofing = true;

@@ -66,6 +66,11 @@ namespace Security.Tests
 			tm.SetUnchanged();
 			((ThreatTreeNode)t.AssociatedThreatTree.Children[0]).Dread.DamagePotential = 3;
 			Assert.True(tm.DocumentChanged());
+			InternalSecurityNote n = (InternalSecurityNote)tm.AddNew(typeof(InternalSecurityNote));
+			tm.SetUnchanged();
+			n.Description = "Keys rotate monthly";
+			Assert.True(tm.DocumentChanged());
+			Assert.Same(n, tm.FindObject(n.Guid));
 		}
 
 		[Fact]

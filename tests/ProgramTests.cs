@@ -129,7 +129,7 @@ namespace Security.Tests
 		}
 
 		[Fact]
-		public void ChildProtectedResourcesShowWholeInTheirPanel()
+		public void DescriptionAndChildProtectedResourcesShowWholeInTheirPanels()
 		{
 			TMGuiMainForm f = Start();
 			ThreatTarget tt = (ThreatTarget)f.DocumentData.ThreatModel.AddNew(typeof(ThreatTarget));
@@ -142,6 +142,8 @@ namespace Security.Tests
 			Assert.True(((Panel)Field(te, "ChildThreatTargetPanel")).ClientRectangle.Contains(grid.Bounds), grid.Bounds.ToString());
 			DataGrid dg = (DataGrid)Field(grid, "DataGrid");
 			Assert.True(dg.ClientRectangle.Contains(dg.GetCellBounds(1, 0)), "the second row shows");
+			Control description = (Control)Field(te, "DescriptionTextBox");
+			Assert.True(description.Parent.ClientRectangle.Contains(description.Bounds), description.Bounds.ToString());
 			f.Dispose();
 		}
 

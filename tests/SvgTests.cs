@@ -96,6 +96,25 @@ namespace Security.Tests
 		}
 
 		[Fact]
+		public void CurveAndTextToolsTakeAClickOrKeyBeforeTheirShape()
+		{
+			Canvas c = new Canvas();
+			c.CurrentTool = ToolType.Curve;
+			c.Down(10, 20);
+			c.Up(10, 20);
+			c.Drag(10, 20, 50, 50);
+			c.Move(90, 50);
+			c.Down(90, 50);
+			c.Up(90, 50);
+			Assert.Contains("<path d=\"M 10,20 C 50,50 90,50 90,50\" />", c.GetXml());
+			c.CurrentTool = ToolType.Text;
+			c.Type('x');
+			c.Down(90, 50);
+			c.Type('H');
+			Assert.Contains("<text x=\"90\" y=\"50\">H</text>", c.GetXml());
+		}
+
+		[Fact]
 		public void ArrowSelectsMovesAndResizes()
 		{
 			Canvas c = new Canvas();
