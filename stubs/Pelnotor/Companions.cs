@@ -1,7 +1,7 @@
 // Stand-in for the drawing program (Pelnotor), which is not on this machine: the object names that
-// Pelnotor.2.cs uses beside its IV... interfaces (the program's name for each object over the
-// interface that holds its members), and the menu, status bar and toolbar objects that its
-// enumerators hand out. Nothing calls them beyond what Pelnotor.2.cs declares.
+// Pelnotor.UIAddonsAndHyperlinks.cs uses beside its IV... interfaces (the program's name for each
+// object over the interface that holds its members), and the menu, status bar and toolbar objects
+// that its enumerators hand out. Nothing calls them beyond what that file declares.
 namespace Pelnotor
 {
     public interface AccelItem : IVAccelItem
