@@ -295,13 +295,13 @@ namespace GraphLayout {
       private void add_dummy_nodes() {
 
          // build growable lists of edges and nodes for easy access
-         ArrayList RealNode = new ArrayList(edge);
-         ArrayList RealVertex = new ArrayList(node);
+         ArrayList edgelist = new ArrayList(edge);
+         ArrayList nodelist = new ArrayList(node);
 
-         for (int i = 0; i < RealNode.Count; i++) {
-            PlacedEdge oldedge = (PlacedEdge)RealNode[i];
-            int su = ((PlacedNode)RealVertex[oldedge.source]).layer;
-            int sv = ((PlacedNode)RealVertex[oldedge.sink]).layer;
+         for (int i = 0; i < edgelist.Count; i++) {
+            PlacedEdge oldedge = (PlacedEdge)edgelist[i];
+            int su = ((PlacedNode)nodelist[oldedge.source]).layer;
+            int sv = ((PlacedNode)nodelist[oldedge.sink]).layer;
             // Sources sit in higher layers than sinks, so an edge spanning more than one layer is
             // split here; the new tail edge is appended and later reaches this check itself, which
             // chains dummies down one layer at a time.
@@ -310,34 +310,34 @@ namespace GraphLayout {
                PlacedNode dummyNode = new PlacedNode();
                dummyNode.layer = su-1;
                dummyNode.indegree = 1;
-               RealVertex.Add(dummyNode);
-               layers[dummyNode.layer-1].Add(RealVertex.Count-1);
+               nodelist.Add(dummyNode);
+               layers[dummyNode.layer-1].Add(nodelist.Count-1);
 
-               PlacedEdge e = new PlacedEdge(RealVertex.Count-1, oldedge.sink);
-               RealNode.Add(e);
+               PlacedEdge e = new PlacedEdge(nodelist.Count-1, oldedge.sink);
+               edgelist.Add(e);
 
                // The upper half replaces the old edge and keeps its AND partner.
-               RealNode[i] = new PlacedEdge(oldedge.source, RealVertex.Count-1);
+               edgelist[i] = new PlacedEdge(oldedge.source, nodelist.Count-1);
                if (oldedge.andEdge != null) {
-                  ((PlacedEdge)RealNode[i]).andEdge = oldedge.andEdge;
+                  ((PlacedEdge)edgelist[i]).andEdge = oldedge.andEdge;
                }
 
                // Fix any andEdge references to moved edge
-               for (int j = i; j < RealNode.Count; j++) {
-                  if (((PlacedEdge)RealNode[j]).andEdge != null && 
-                        ((PlacedEdge)RealNode[j]).andEdge == oldedge) {
-                     ((PlacedEdge)RealNode[j]).andEdge = (PlacedEdge)RealNode[i];
+               for (int j = i; j < edgelist.Count; j++) {
+                  if (((PlacedEdge)edgelist[j]).andEdge != null && 
+                        ((PlacedEdge)edgelist[j]).andEdge == oldedge) {
+                     ((PlacedEdge)edgelist[j]).andEdge = (PlacedEdge)edgelist[i];
                   }
                }
             }
          }
 
          // reconstruct new edge and node arrays
-         edge = new PlacedEdge[RealNode.Count];
-         RealNode.CopyTo(edge);
+         edge = new PlacedEdge[edgelist.Count];
+         edgelist.CopyTo(edge);
 
-         node = new PlacedNode[RealVertex.Count];
-         RealVertex.CopyTo(node);
+         node = new PlacedNode[nodelist.Count];
+         nodelist.CopyTo(node);
       }
 
       private void reduce_crossings() {
@@ -437,10 +437,10 @@ namespace GraphLayout {
          for (int i = layers.Length-1; i >= 0; i--) {
             sublayer = layers[i];
 
-            int tmp = sublayer.Count*sym_sz + (sublayer.Count-1)*sym_spacing;
+            int layerwidth = sublayer.Count*sym_sz + (sublayer.Count-1)*sym_spacing;
 
             // Centres each layer inside the widest layer, with a 50 pixel margin.
-            int x = 50 + maxlayerwidth/2 - tmp/2;
+            int x = 50 + maxlayerwidth/2 - layerwidth/2;
             foreach (int n in sublayer) {
                node[n].x = x;
                node[n].y = y;

@@ -699,8 +699,8 @@ namespace TMGui
 
         public static ArrayList GetImplementationAssumptions(ThreatModel tm, ThreatModelingDbConnection _Connection)
 		{
-            ArrayList impassList = tm.ImplementationAssumptions as ArrayList;
-			impassList.Clear();
+            ArrayList assumptionList = tm.ImplementationAssumptions as ArrayList;
+			assumptionList.Clear();
 
 			SqlParameter[] pars = new SqlParameter[1];
 			pars[0] = new SqlParameter("@threatmodel", tm.Guid);
@@ -712,12 +712,12 @@ namespace TMGui
 					foreach (DataRow row in ds.Tables[0].Rows)
 					{
 						ImplementationAssumption ia = ImplementationAssumption.CreateFromRow(row);
-						impassList.Add(ia);
+						assumptionList.Add(ia);
 					}
 				}
 			}
 
-			return (impassList);
+			return (assumptionList);
 		}
 
 		public static bool PutImplementationAssumptions(ThreatModel tm, ThreatModelingDbConnection _Connection)
@@ -1144,8 +1144,8 @@ namespace TMGui
                 {
                     foreach (DataRow row in ds.Tables[0].Rows)
                     {
-                        UseScenario till = UseScenario.CreateFromRow(row);
-                        uscList.Add(till);
+                        UseScenario scenario = UseScenario.CreateFromRow(row);
+                        uscList.Add(scenario);
                     }
                 }
             }
@@ -1155,32 +1155,32 @@ namespace TMGui
 
         public static bool PutUseScenarios(ThreatModel tm, ThreatModelingDbConnection _Connection)
         {
-            foreach (UseScenario till in tm.UseScenarios)
+            foreach (UseScenario scenario in tm.UseScenarios)
             {
                 SqlParameter[] pars = new SqlParameter[2];
                 pars[0] = new SqlParameter("@threatmodel", tm.Guid);
-                pars[1] = new SqlParameter("@id", till.Guid);
+                pars[1] = new SqlParameter("@id", scenario.Guid);
                 DataSet ds = _Connection.CallDataSetStoredProc("TM_GetUseScenarios", pars);
                 if (ds == null)
                     return (false);
 
                 if (ds.Tables[0].Rows != null && ds.Tables[0].Rows.Count > 0)
                 {
-                    pars = till.GetAsUpdate(tm.Guid, Guid.Empty);
+                    pars = scenario.GetAsUpdate(tm.Guid, Guid.Empty);
                     if (!_Connection.CallNonQueryStoredProc("TM_UpdateUseScenario", pars))
                         return (false);
 
-                    if (!till.HasValidSqlId)
-                        till.HasValidSqlId = true;
+                    if (!scenario.HasValidSqlId)
+                        scenario.HasValidSqlId = true;
                 }
                 else
                 {
-                    pars = till.GetAsAdd(tm.Guid, Guid.Empty);
+                    pars = scenario.GetAsAdd(tm.Guid, Guid.Empty);
                     if (!_Connection.CallNonQueryStoredProc("TM_AddUseScenario", pars))
                         return (false);
 
-                    if (!till.HasValidSqlId)
-                        till.HasValidSqlId = true;
+                    if (!scenario.HasValidSqlId)
+                        scenario.HasValidSqlId = true;
                 }
             }
 
@@ -1689,12 +1689,12 @@ namespace TMGui
                         return (false);
                 }
 
-                foreach (UseScenario till in t.MitigatingUseScenarios)
+                foreach (UseScenario scenario in t.MitigatingUseScenarios)
                 {
                     pars = new SqlParameter[4];
                     pars[0] = new SqlParameter("@threatmodel", tm.Guid);
                     pars[1] = new SqlParameter("@threat", t.Guid);
-                    pars[2] = new SqlParameter("@usescenario", till.Guid);
+                    pars[2] = new SqlParameter("@usescenario", scenario.Guid);
                     pars[3] = t.CreateOutputParameter("@id", SqlDbType.UniqueIdentifier);
                     if (!_Connection.CallNonQueryStoredProc("TM_AddUseScenarioToThreat", pars))
                         return (false);

@@ -491,26 +491,26 @@ namespace TMGui
             try
             {
 
-                string archivetype = "";
+                string imageExtension = "";
                 // Any format other than PNG, JPEG or GIF leaves the extension empty, so file names
                 // end in a bare '.'.
                 if (tmData.Config.ObjectsConfig.ReportImageFormat.Guid == ImageFormat.Png.Guid)
                 {
-                    archivetype = "png";
+                    imageExtension = "png";
                 }
                 if (tmData.Config.ObjectsConfig.ReportImageFormat.Guid == ImageFormat.Jpeg.Guid)
                 {
-                    archivetype = "jpg";
+                    imageExtension = "jpg";
                 }
                 if (tmData.Config.ObjectsConfig.ReportImageFormat.Guid == ImageFormat.Gif.Guid)
                 {
-                    archivetype = "gif";
+                    imageExtension = "gif";
                 }
                 // 1) First generate and save the DFD and ThreatTree images to the local subdirectory
                 ThreatModelDocument Doc = tmData.ThreatModelDocument;
                 // The index counts every DFD, including skipped ones, so file numbers match the
                 // DFD's position in the list and may have gaps.
-                int DfdCount = 0;
+                int imageIndex = 0;
 
                 // Create subdirectory first
                 Directory.CreateDirectory(directory + "\\Images");
@@ -520,7 +520,7 @@ namespace TMGui
                 {
                     if ((d.UseAlternateDfd && d.AlternateDfd != null) || d.Dfd != null)
                     {
-                        string relPath = "Images\\DFD" + DfdCount + "." + archivetype;
+                        string relPath = "Images\\DFD" + imageIndex + "." + imageExtension;
 
                         FileStream fs = new FileStream(directory + "\\" + relPath, FileMode.Create);
                         try
@@ -536,17 +536,17 @@ namespace TMGui
                         // the HTML written next to the Images folder.
                         d.ImageFileName = relPath;
                     }
-                    ++DfdCount;
+                    ++imageIndex;
                 }
 
 
                 // Generate the ThreatTree images
-                DfdCount = 0;
+                imageIndex = 0;
                 foreach (Threat t in Doc.ThreatModel.Threats)
                 {
                     if (t.AssociatedThreatTree != null)
                     {
-                        string relPath = "Images\\TT" + DfdCount + "." + archivetype;
+                        string relPath = "Images\\TT" + imageIndex + "." + imageExtension;
                         FileStream fs = new FileStream(directory + "\\" + relPath, FileMode.Create);
                         try
                         {
@@ -558,7 +558,7 @@ namespace TMGui
                         }
                         t.AssociatedThreatTree.ImageFileName = relPath;
                     }
-                    ++DfdCount;
+                    ++imageIndex;
                 }
 
                 // 2) Then use the xslt to generate the HTML file to the local subdirectory
@@ -601,21 +601,21 @@ namespace TMGui
             try
             {
                 // 1) First generate the DFD and ThreatTree images and the HTML file of the threatmodel in memory streams.
-                string archivetype = "";
+                string imageExtension = "";
                 if (tmData.Config.ObjectsConfig.ReportImageFormat.Guid == ImageFormat.Png.Guid)
                 {
-                    archivetype = "png";
+                    imageExtension = "png";
                 }
                 if (tmData.Config.ObjectsConfig.ReportImageFormat.Guid == ImageFormat.Jpeg.Guid)
                 {
-                    archivetype = "jpg";
+                    imageExtension = "jpg";
                 }
                 if (tmData.Config.ObjectsConfig.ReportImageFormat.Guid == ImageFormat.Gif.Guid)
                 {
-                    archivetype = "gif";
+                    imageExtension = "gif";
                 }
                 ThreatModelDocument Doc = tmData.ThreatModelDocument;
-                int DfdCount = 0;
+                int imageIndex = 0;
 
                 // Image failures are reported but not fatal; the report is still produced without
                 // the remaining images.
@@ -626,7 +626,7 @@ namespace TMGui
                     {
                         if ((d.UseAlternateDfd && d.AlternateDfd != null) || d.Dfd != null)
                         {
-                            string relPath = "Images\\DFD" + DfdCount + "." + archivetype;
+                            string relPath = "Images\\DFD" + imageIndex + "." + imageExtension;
                             MemoryStream ms = new MemoryStream();
                             TMDocumentHelper.SaveDfdImageToStream(d, tmData, ms, tmData.Config.ObjectsConfig.ReportImageFormat);
                             d.ImageFileName = relPath;
@@ -635,7 +635,7 @@ namespace TMGui
                             // until it is cleared.
                             d.Base64Image = TMDocumentHelper.GetBase64String(ms);
                         }
-                        ++DfdCount;
+                        ++imageIndex;
                     }
                 }
                 catch(Exception e)
@@ -645,20 +645,20 @@ namespace TMGui
                 }
 
                 // Generate the ThreatTree images
-                DfdCount = 0;
+                imageIndex = 0;
                 try
                 {
                     foreach (Threat t in Doc.ThreatModel.Threats)
                     {
                         if (t.AssociatedThreatTree != null)
                         {
-                            string relPath = "Images\\TT" + DfdCount + "." + archivetype;
+                            string relPath = "Images\\TT" + imageIndex + "." + imageExtension;
                             MemoryStream ms = new MemoryStream();
                             TMDocumentHelper.SaveThreatTreeImageToStream(t, tmData, ms, tmData.Config.ObjectsConfig.ReportImageFormat);
                             t.AssociatedThreatTree.ImageFileName = relPath;
                             t.AssociatedThreatTree.Base64Image = TMDocumentHelper.GetBase64String(ms);
                         }
-                        ++DfdCount;
+                        ++imageIndex;
                     }
                 }
                 catch(Exception e)
@@ -743,7 +743,7 @@ namespace TMGui
                         MhtData.Append(MhtBoundary);
                         MhtData.Append("\r\n");
                         MhtData.Append("Content-Type: image/");
-                        MhtData.Append(archivetype);
+                        MhtData.Append(imageExtension);
                         MhtData.Append("\r\nContent-Transfer-Encoding: base64\r\nContent-Location: ");
                         MhtData.Append(d.ImageFileName);
                         MhtData.Append("\r\n\r\n");
@@ -764,7 +764,7 @@ namespace TMGui
                         MhtData.Append(MhtBoundary);
                         MhtData.Append("\r\n");
                         MhtData.Append("Content-Type: image/");
-                        MhtData.Append(archivetype);
+                        MhtData.Append(imageExtension);
                         MhtData.Append("\r\nContent-Transfer-Encoding: base64\r\nContent-Location: ");
                         MhtData.Append(t.AssociatedThreatTree.ImageFileName);
                         MhtData.Append("\r\n\r\n");
@@ -777,12 +777,12 @@ namespace TMGui
                 // 3) Write the MHT file to the report directory
                 using (FileStream fs = new FileStream(directory + "\\" + mhtFile, FileMode.Create, FileAccess.Write, FileShare.Read))
                 {
-                    string scurrString = MhtData.ToString();
-                    UTF8Encoding encoderUF8 = new UTF8Encoding();
+                    string mhtText = MhtData.ToString();
+                    UTF8Encoding utf8 = new UTF8Encoding();
                     // The buffer is sized exactly from the UTF-8 byte count, and no byte-order
                     // mark is written.
-                    byte[] sendData = new byte[encoderUF8.GetByteCount(scurrString)];
-                    encoderUF8.GetBytes(scurrString, 0, scurrString.Length, sendData, 0);
+                    byte[] sendData = new byte[utf8.GetByteCount(mhtText)];
+                    utf8.GetBytes(mhtText, 0, mhtText.Length, sendData, 0);
                     fs.Write(sendData, 0, sendData.Length);
                     fs.Flush();
                 }

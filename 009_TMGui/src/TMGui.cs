@@ -291,7 +291,7 @@ namespace TMGui
 				tviAttr = GetTreeViewAttribute(pi);
 				if(tviAttr != null)
 					{
-					bool needToCreate = false;
+					bool found = false;
 					TreeNode userNode = null;
 					TreeNode groupNode = null;
 					object o = null;
@@ -301,19 +301,17 @@ namespace TMGui
 						case NodeType.ListGroup:
 							if(tviAttr.Group != null)
 								{
-								needToCreate = false;
+								found = false;
 								foreach(TreeNode childNode in tn.Nodes)
 									{
-									// needToCreate is true here when an existing node was found;
-									// false means a new node must be built below.
 									if(childNode.Text == tviAttr.Group)
 										{
-										needToCreate = true;
+										found = true;
 										groupNode = childNode;
 										break;
 										}
 									}
-								if(needToCreate == false)
+								if(found == false)
 									{
 									groupNode = new TreeNode();
 									groupNode.Text = tviAttr.Group;
@@ -327,7 +325,7 @@ namespace TMGui
 								}
 							else
 								groupNode = tn;
-							needToCreate = false;
+							found = false;
 							foreach(TreeNode childNode in groupNode.Nodes)
 								{
 								// Group and list nodes are found by their display text, so two
@@ -335,13 +333,13 @@ namespace TMGui
 								// and its TypeAndArray.
 								if(childNode.Text == tviAttr.ListName)
 									{
-									needToCreate = true;
+									found = true;
 									userNode = childNode;
 									ta = userNode.Tag as TypeAndArray;
 									break;
 									}
 								}
-							if(needToCreate == false)
+							if(found == false)
 								{
 								userNode = new TreeNode();
 								userNode.Text = tviAttr.ListName;
@@ -383,7 +381,7 @@ namespace TMGui
 										break;
 										}
 									userNode = childNode;
-									needToCreate = true;
+									found = true;
 									break;
 									}
 								}
@@ -394,7 +392,7 @@ namespace TMGui
 								break;
 								}
 							if(pi.GetValue(root, null) == null) break;
-							if(needToCreate == false)
+							if(found == false)
 								{
 								userNode = new TreeNode();
 								tn.Nodes.Add(userNode);
@@ -429,14 +427,14 @@ namespace TMGui
 										break;
 										}
 									userNode = childNode;
-									needToCreate = true;
+									found = true;
 									}
 								}
 							TMBaseDocumentObject d3;
 							d3 = o as TMBaseDocumentObject;
 							if(HideInactive == false || d3 == null || d3.Inactive == false)
 								{
-								if(needToCreate == false && pi.GetValue(root, null) != null)
+								if(found == false && pi.GetValue(root, null) != null)
 									{
 									userNode = new TreeNode();
 									tn.Nodes.Add(userNode);

@@ -251,26 +251,26 @@ namespace TMGui
 			{
 				get 
 				{ 
-					string volatileFilename = "";
+					string autosaveFolder = "";
 
 					if (AutoSaveToWorkingDirectory)
 					{
 						// get current directory
-						volatileFilename = Directory.GetCurrentDirectory() + @"\"; 
+						autosaveFolder = Directory.GetCurrentDirectory() + @"\"; 
 					}
 					else
 					{
 						//
 						// by default, it should go to my documents
 						//
-						volatileFilename = 
+						autosaveFolder = 
 							Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) + @"\"; 
 					}
 					
 					// on with the file
 					string autosaveFile = "AutoSaveThreatModel-" + System.Diagnostics.Process.GetCurrentProcess().Id.ToString() + ".tmd"; 
 					
-					return volatileFilename + autosaveFile;
+					return autosaveFolder + autosaveFile;
 				}
 				set 
 				{ 

@@ -1153,9 +1153,9 @@ namespace TMGui
 			}
 			else
 			{
-				Investigation rt = new Investigation();
-				this.t.MitigationInvestigation = rt;
-				mainForm.UpdateAndTreeSelect(rt);
+				Investigation investigation = new Investigation();
+				this.t.MitigationInvestigation = investigation;
+				mainForm.UpdateAndTreeSelect(investigation);
 				this.NewInvestigationButton.Text = "Unlink";
 				mainForm.UpdateTree();
 			}
@@ -1247,13 +1247,13 @@ namespace TMGui
 
 		private void AddThreatTargetButton_Click(object sender, System.EventArgs e)
 		{
-			TMThreatModelNodeSelector tm = new TMThreatModelNodeSelector(tmData.ThreatModel, typeof(ThreatTarget));
+			TMThreatModelNodeSelector selector = new TMThreatModelNodeSelector(tmData.ThreatModel, typeof(ThreatTarget));
 
-			tm.CloseOnDoubleClick = true;
-			if(tm.ShowDialog() == DialogResult.OK)
+			selector.CloseOnDoubleClick = true;
+			if(selector.ShowDialog() == DialogResult.OK)
 			{
 				object o;
-				o = tm.SelectedObject;
+				o = selector.SelectedObject;
 				// The selector dialog can return an object of another kind. Such a choice is
 				// rejected and nothing is linked.
 				if(!(o is ThreatTarget))
@@ -1303,13 +1303,13 @@ namespace TMGui
 
 		private void AddUseScenarioButton_Click(object sender, System.EventArgs e)
 		{
-			TMThreatModelNodeSelector tm = new TMThreatModelNodeSelector(tmData.ThreatModel, typeof(UseScenario));
+			TMThreatModelNodeSelector selector = new TMThreatModelNodeSelector(tmData.ThreatModel, typeof(UseScenario));
 
-			tm.CloseOnDoubleClick = true;
-			if(tm.ShowDialog() == DialogResult.OK)
+			selector.CloseOnDoubleClick = true;
+			if(selector.ShowDialog() == DialogResult.OK)
 			{
 				object o;
-				o = tm.SelectedObject;
+				o = selector.SelectedObject;
 				if(!(o is UseScenario))
 				{
 					MessageBox.Show("Incorrect type selected", "Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1356,13 +1356,13 @@ namespace TMGui
 
 		private void AddEntryPointButton_Click(object sender, System.EventArgs e)
 		{
-			TMThreatModelNodeSelector tm = new TMThreatModelNodeSelector(tmData.ThreatModel, typeof(EntryPoint));
+			TMThreatModelNodeSelector selector = new TMThreatModelNodeSelector(tmData.ThreatModel, typeof(EntryPoint));
 
-			tm.CloseOnDoubleClick = true;
-			if(tm.ShowDialog() == DialogResult.OK)
+			selector.CloseOnDoubleClick = true;
+			if(selector.ShowDialog() == DialogResult.OK)
 			{
 				object o;
-				o = tm.SelectedObject;
+				o = selector.SelectedObject;
 				if(!(o is EntryPoint))
 				{
 					MessageBox.Show("Incorrect type selected", "Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1416,13 +1416,13 @@ namespace TMGui
 
 		private void AddExternalDependencyButton_Click(object sender, System.EventArgs e)
 		{
-			TMThreatModelNodeSelector tm = new TMThreatModelNodeSelector(tmData.ThreatModel, typeof(ExternalDependency));
+			TMThreatModelNodeSelector selector = new TMThreatModelNodeSelector(tmData.ThreatModel, typeof(ExternalDependency));
 
-			tm.CloseOnDoubleClick = true;
-			if(tm.ShowDialog() == DialogResult.OK)
+			selector.CloseOnDoubleClick = true;
+			if(selector.ShowDialog() == DialogResult.OK)
 			{
 				object o;
-				o = tm.SelectedObject;
+				o = selector.SelectedObject;
 				if(!(o is ExternalDependency))
 				{
 					MessageBox.Show("Incorrect type selected", "Error", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -1469,13 +1469,13 @@ namespace TMGui
 
 		private void AddExternalSecurityNoteButton_Click(object sender, System.EventArgs e)
 		{
-			TMThreatModelNodeSelector tm = new TMThreatModelNodeSelector(tmData.ThreatModel, typeof(ExternalSecurityNote));
+			TMThreatModelNodeSelector selector = new TMThreatModelNodeSelector(tmData.ThreatModel, typeof(ExternalSecurityNote));
 
-			tm.CloseOnDoubleClick = true;
-			if(tm.ShowDialog() == DialogResult.OK)
+			selector.CloseOnDoubleClick = true;
+			if(selector.ShowDialog() == DialogResult.OK)
 			{
 				object o;
-				o = tm.SelectedObject;
+				o = selector.SelectedObject;
 				if(!(o is ExternalSecurityNote))
 				{
 					MessageBox.Show("Incorrect type selected", "Error", MessageBoxButtons.OK, MessageBoxIcon.Information);

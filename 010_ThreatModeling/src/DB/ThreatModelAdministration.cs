@@ -1054,10 +1054,10 @@ namespace ThreatModeling.DB
 			{
 				if (Refresh)
 				{
-					ArrayList		S = feature.ThreatModels;
+					ArrayList		LocalModels = feature.ThreatModels;
 					bool		Found = false;
 
-					foreach (ThreatModel t in S)
+					foreach (ThreatModel t in LocalModels)
 					{
 						if (tm.Guid == t.Guid)
 						{
@@ -1080,10 +1080,10 @@ namespace ThreatModeling.DB
 			// remove any that don't belong (in case refreshing)
 			if (Refresh)
 			{
-				ArrayList		S = new ArrayList(feature.ThreatModels);
+				ArrayList		LocalModels = new ArrayList(feature.ThreatModels);
 				bool			Found;
 
-				foreach (ThreatModel t in S)
+				foreach (ThreatModel t in LocalModels)
 				{
 					Found = false;
 					foreach (ThreatModel tm in tms)
@@ -1118,10 +1118,10 @@ namespace ThreatModeling.DB
 				// children that already existed locally, not just the ones added here.
 				if (Refresh)
 				{
-					ArrayList		S = feature.ChildFeatures;
+					ArrayList		LocalFeatures = feature.ChildFeatures;
 					bool		Found = false;
 
-					foreach (FeatureArea c in S)
+					foreach (FeatureArea c in LocalFeatures)
 					{
 						if (f.Guid == c.Guid)
 						{
@@ -1152,12 +1152,12 @@ namespace ThreatModeling.DB
 
 			if (Refresh)
 			{
-				ArrayList		S = new ArrayList(feature.ChildFeatures);
+				ArrayList		LocalFeatures = new ArrayList(feature.ChildFeatures);
 				bool			Found;
 
 				// Children are recursed into before the stale check, so a node that is about to be
 				// removed is still refreshed first.
-				foreach (FeatureArea c in S)
+				foreach (FeatureArea c in LocalFeatures)
 				{
 					if (GetThreatModels)
 					{
@@ -1469,19 +1469,19 @@ namespace ThreatModeling.DB
 
 			foreach (Milestone m in Product.Milestones)
 			{
-				bool	s = false;
+				bool	Found = false;
 
 				foreach (Milestone ms in DbMilestones)
 				{
 					if (ms.Guid == m.Guid)
 					{
-						s = true;
+						Found = true;
 						break;
 					}
 				}
 
 				// if the milestone wasn't found
-				if (s == false)
+				if (Found == false)
 				{
 					m.Product = Product.Name;
 					RetVal2 = this.AddMilestone(m);
@@ -1641,10 +1641,10 @@ namespace ThreatModeling.DB
 			User	u = new User(dr["UserName"].ToString(), dr["UserDomain"].ToString(),
 				dr["NameInDb"].ToString());
       
-			bool	a = false;
+			bool	IsAdmin = false;
 
-			IsUserAdmin(u, ref a);
-			u.IsAdmin = a;
+			IsUserAdmin(u, ref IsAdmin);
+			u.IsAdmin = IsAdmin;
 
 			return u;
 		}
@@ -1666,10 +1666,10 @@ namespace ThreatModeling.DB
 				User		u = new User(dr["UserName"].ToString(), dr["UserDomain"].ToString(),
 					dr["NameInDb"].ToString());
       
-				bool		a = false;
+				bool		IsAdmin = false;
 
-				IsUserAdmin(u, ref a);
-				u.IsAdmin = a;
+				IsUserAdmin(u, ref IsAdmin);
+				u.IsAdmin = IsAdmin;
 
 				retval.Add(u);
 			}
@@ -1698,10 +1698,10 @@ namespace ThreatModeling.DB
 				User		u = new User(dr["UserName"].ToString(), dr["UserDomain"].ToString(),
 					dr["NameInDb"].ToString());
       
-				bool		a = false;
+				bool		IsAdmin = false;
 
-				IsUserAdmin(u, ref a);
-				u.IsAdmin = a;
+				IsUserAdmin(u, ref IsAdmin);
+				u.IsAdmin = IsAdmin;
 
 				dbusers.Add(u);
 			}
@@ -1891,10 +1891,10 @@ namespace ThreatModeling.DB
 			{			
 				User			u = new User(dr["UserName"].ToString(), dr["UserDomain"].ToString(), dr["NameInDb"].ToString());
 
-				bool			a = false;
+				bool			IsAdmin = false;
 
-				IsUserAdmin(u, ref a);
-				u.IsAdmin = a;
+				IsUserAdmin(u, ref IsAdmin);
+				u.IsAdmin = IsAdmin;
 
 				retval.Add(u);
 			}
@@ -2082,10 +2082,10 @@ namespace ThreatModeling.DB
 			{			
 				User			u = new User(dr["UserName"].ToString(), dr["UserDomain"].ToString(), dr["NameInDb"].ToString());
 
-				bool			a = false;
+				bool			IsAdmin = false;
 
-				IsUserAdmin(u, ref a);
-				u.IsAdmin = a;
+				IsUserAdmin(u, ref IsAdmin);
+				u.IsAdmin = IsAdmin;
 
 				retval.Add(u);
 			}
