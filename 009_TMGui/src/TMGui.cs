@@ -318,8 +318,8 @@ namespace TMGui
 									// A TreeGroup tag marks a synthetic grouping node that carries
 									// no document object.
 									groupNode.Tag = new TreeGroup();
-									groupNode.ImageIndex = 1;
-									groupNode.SelectedImageIndex = 1;
+									groupNode.ImageIndex = (int)NodeImageIndex.Multi;
+									groupNode.SelectedImageIndex = (int)NodeImageIndex.Multi;
 									tn.Nodes.Add(groupNode);
 									}
 								}
@@ -347,8 +347,8 @@ namespace TMGui
 								// created, and is reused on later updates.
 								ta = new TypeAndArray((IList)pi.GetValue(root, null), tviAttr.ObjectType);
 								userNode.Tag = ta;
-								userNode.ImageIndex = 1;
-								userNode.SelectedImageIndex = 1;
+								userNode.ImageIndex = (int)NodeImageIndex.Multi;
+								userNode.SelectedImageIndex = (int)NodeImageIndex.Multi;
 								groupNode.Nodes.Add(userNode);
 								}
 							UpdateNodelessArray(userNode, ta, LeafTypes, HideInactive);

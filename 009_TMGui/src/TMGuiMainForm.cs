@@ -460,7 +460,7 @@ namespace TMGui
 		{
 			ImageList il = new ImageList(container);
 			il.ImageSize = new Size(16, 16);
-			for (int i = 0; i <= (int)NavImageIndices.Last + 4; i++)
+			for (int i = 0; i <= (int)NodeImageIndex.LocalAdminRole; i++)
 				il.Images.Add(new Bitmap(16, 16));
 			return il;
 		}
