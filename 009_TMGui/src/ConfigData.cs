@@ -144,20 +144,14 @@ namespace TMGui
 		public string GetConfigDataAsXml()
 		{
 
-			XmlAttributes attrs = new XmlAttributes();
-			attrs.XmlIgnore = true;
-			XmlAttributeOverrides xao = new XmlAttributeOverrides();
-
-			XmlSerializer xmlSer = new XmlSerializer( typeof(ConfigData), xao );
+			XmlSerializer xmlSer = new XmlSerializer( typeof(ConfigData) );
 
 			MemoryStream mStream = new MemoryStream();
 			xmlSer.Serialize(mStream, _ConfigData);
 			UTF8Encoding enc = new UTF8Encoding();
 			// Only Length bytes are decoded, because GetBuffer can return an array longer than
 			// what was written.
-			String s = enc.GetString(mStream.GetBuffer(),0, (int)mStream.Length); 
-
-			return s;
+			return enc.GetString(mStream.GetBuffer(),0, (int)mStream.Length);
 		}
 		
 

@@ -37,7 +37,6 @@ namespace ThreatModeling.TT
 		private Size					_ScaleToImageSize = new Size();
 		protected EventHandler		handler = null;
 		protected DREAD _InitialDread = null;
-		private static XmlSerializer	_TreeSerializer = null;
 
 		#endregion
 
@@ -251,25 +250,18 @@ namespace ThreatModeling.TT
 		#region Xml Tree I/O
 
 		/// <summary>
-		/// Serializes the children through a TreeWrapper. Xa and Xao are built but add no
-		/// overrides, so the plain XmlSerializer rules apply.
+		/// Serializes the children through a TreeWrapper.
 		/// </summary>
 		protected string	GetTreeAsXml()
 		{
 			TreeWrapper		tw = new TreeWrapper();
 			tw.Children = _Children;
-			XmlAttributes		Xa = new XmlAttributes();
-			Xa.XmlIgnore = true;
-			XmlAttributeOverrides	Xao = new XmlAttributeOverrides();
-
-			if (_TreeSerializer == null) _TreeSerializer = new XmlSerializer(typeof(TreeWrapper),Xao);
-			XmlSerializer		xs = _TreeSerializer;
+			XmlSerializer		xs = new XmlSerializer(typeof(TreeWrapper));
 			MemoryStream			ms = new MemoryStream();
 			xs.Serialize(ms, tw);
 			UTF8Encoding			encoding = new UTF8Encoding();
 			// GetBuffer can be longer than the written data, so it is cut at ms.Length.
-			String				tree = encoding.GetString(ms.GetBuffer(), 0, (int)ms.Length);
-			return tree;
+			return encoding.GetString(ms.GetBuffer(), 0, (int)ms.Length);
 		}
 
 		/// <summary>
