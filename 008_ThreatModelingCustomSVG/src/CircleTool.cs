@@ -25,7 +25,7 @@ namespace ThreatModeling.CustomSVG
 			this.mouseDown = true;
 
 			ContainerPresenter parent = graphics.CurrentContainer;
-			PointF pt = parent.GlobalToLocal((float)e.X, (float)e.Y);
+			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 			start = pt;						
 		}
 
@@ -34,7 +34,7 @@ namespace ThreatModeling.CustomSVG
 			if (this.mouseDown)
 			{
 				ContainerPresenter parent = graphics.CurrentContainer;
-				PointF pt = parent.GlobalToLocal((float)e.X, (float)e.Y);
+				PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 				this.bounds = this.NormalizedBounds(start, pt);
 

@@ -28,7 +28,7 @@ namespace ThreatModeling.CustomSVG
 			this.mouseDown = true;
 
 			ContainerPresenter parent = this.graphics.CurrentContainer;
-			PointF pt = parent.GlobalToLocal((float)e.X, (float)e.Y);
+			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 			start = pt;
 			
 			//If CTRL key down, reset the item.
@@ -81,7 +81,7 @@ namespace ThreatModeling.CustomSVG
 		protected override void OnMouseMove(object sender, MouseEventArgs e)
 		{
 			ContainerPresenter parent = graphics.CurrentContainer;
-			PointF pt = parent.GlobalToLocal((float)e.X,(float)e.Y);
+			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 			if (this.mouseDown && this.path == null)
 			{

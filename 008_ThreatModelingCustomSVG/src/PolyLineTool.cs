@@ -26,7 +26,7 @@ namespace ThreatModeling.CustomSVG
 			this.mouseDown = true;
 
 			ContainerPresenter parent = graphics.CurrentContainer;
-			PointF pt = parent.GlobalToLocal((float)e.X, (float)e.Y);
+			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 			start = pt;
 
 			//If CTRL key down, reset the item.
@@ -79,7 +79,7 @@ namespace ThreatModeling.CustomSVG
 		protected override void OnMouseMove(object sender, MouseEventArgs e)
 		{	
 			ContainerPresenter parent = graphics.CurrentContainer;
-			PointF pt = parent.GlobalToLocal((float)e.X, (float)e.Y);
+			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 			if (this.mouseDown && this.polyline == null)
 			{
@@ -118,7 +118,7 @@ namespace ThreatModeling.CustomSVG
 			{
 				this.dragging = false;
 				ContainerPresenter parent = graphics.CurrentContainer;
-				PointF pt = parent.GlobalToLocal((float)e.X,(float)e.Y);
+				PointF pt = parent.GlobalToLocal(e.X, e.Y);
 				AddPoint(pt);
 			}	
 		}

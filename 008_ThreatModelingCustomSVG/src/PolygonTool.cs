@@ -27,7 +27,7 @@ namespace ThreatModeling.CustomSVG
 			this.mouseDown = true;
 
 			ContainerPresenter parent = graphics.CurrentContainer;
-			PointF pt = parent.GlobalToLocal((float)e.X, (float)e.Y);
+			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 			start = pt;
 			
 			//If CTRL key down, reset the item.
@@ -79,7 +79,7 @@ namespace ThreatModeling.CustomSVG
 		protected override void OnMouseMove(object sender, MouseEventArgs e)
 		{
 			ContainerPresenter parent = graphics.CurrentContainer;
-			PointF pt = parent.GlobalToLocal((float)e.X,(float)e.Y);
+			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 			if (mouseDown && this.polygon == null)
 			{
@@ -116,7 +116,7 @@ namespace ThreatModeling.CustomSVG
 			{
 				this.dragging = false;
 				ContainerPresenter parent = graphics.CurrentContainer;
-				PointF pt = parent.GlobalToLocal((float)e.X, (float)e.Y);
+				PointF pt = parent.GlobalToLocal(e.X, e.Y);
 				AddPoint(pt);
 			}	
 		}

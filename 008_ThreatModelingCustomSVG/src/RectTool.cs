@@ -21,7 +21,7 @@ namespace ThreatModeling.CustomSVG
 			this.mouseDown = true;
 
 			ContainerPresenter parent = graphics.CurrentContainer;
-			PointF pt = parent.GlobalToLocal((float)e.X, (float)e.Y);
+			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 			start = pt;	
 		}
@@ -31,7 +31,7 @@ namespace ThreatModeling.CustomSVG
 			if (this.mouseDown)
 			{
 				ContainerPresenter parent = graphics.CurrentContainer;
-				PointF pt = parent.GlobalToLocal((float)e.X, (float)e.Y);
+				PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 				// The bounds are normalized so a drag up or to the left still gives a positive
 				// width and height.

@@ -60,7 +60,7 @@ namespace TMGui {
                     CompressSize,
                     ChunkSize,
                     ref CompressedSize, pCompressWorkSpace);
-                OutStream.Write(CompressBuffer, 0, (Int32)CompressedSize);
+                OutStream.Write(CompressBuffer, 0, CompressedSize);
                 OutStream.Flush();
                 // Stop once the counted length is consumed, even if the stream has grown since
                 // entry.
@@ -125,7 +125,7 @@ namespace TMGui {
                 }
                 if (STATUS_SUCCESS != StatusCode)
                     break;
-                OutStream.Write(OutputBuffer, 0, (Int32)DecompressCount);
+                OutStream.Write(OutputBuffer, 0, DecompressCount);
                 OutStream.Flush();
                 if (Position >= TotalCount)
                     break;

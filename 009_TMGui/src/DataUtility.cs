@@ -22,9 +22,7 @@ namespace TMGui
         {
             string databasename = tmData.Config.ObjectsConfig.DatabaseName;
             string databaseserver = tmData.Config.ObjectsConfig.DatabaseServer;
-            string connstr = "Persist Security Info=False;Integrated Security=SSPI;database=" + databasename + ";server=" + databaseserver;
-
-            return (connstr);
+            return "Persist Security Info=False;Integrated Security=SSPI;database=" + databasename + ";server=" + databaseserver;
         }
 
         public static string GetConfiguredDbName(TMDocumentData tmData)

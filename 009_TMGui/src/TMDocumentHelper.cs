@@ -481,8 +481,7 @@ namespace TMGui
             UTF8Encoding encoder = new UTF8Encoding();
             // Only the bytes written so far are decoded; the rest of the over-allocated buffer is
             // left out.
-            string returnVal = encoder.GetString(result, 0, posInDest);
-            return returnVal;
+            return encoder.GetString(result, 0, posInDest);
         }
 
 
@@ -530,7 +529,7 @@ namespace TMGui
                         }
                         finally
                         {
-                            if (fs != null) ((IDisposable)fs).Dispose();
+                            if (fs != null) fs.Dispose();
                         }
                         // The relative path is stored on the DFD so the XSLT can reference it from
                         // the HTML written next to the Images folder.
@@ -554,7 +553,7 @@ namespace TMGui
                         }
                         finally
                         {
-                            if (fs != null) ((IDisposable)fs).Dispose();
+                            if (fs != null) fs.Dispose();
                         }
                         t.AssociatedThreatTree.ImageFileName = relPath;
                     }

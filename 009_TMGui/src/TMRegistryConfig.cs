@@ -210,8 +210,7 @@ namespace TMGui
 						BinaryFormatter  serializer	= new BinaryFormatter();
 						MemoryStream  serializedOutput = new MemoryStream();
 						serializer.Serialize(serializedOutput, Font);
-						byte[] bytes = serializedOutput.GetBuffer();
-						return bytes;
+						return serializedOutput.GetBuffer();
 					}
 
 					return null;
@@ -558,8 +557,7 @@ namespace TMGui
 
 						serializer.Serialize(serializedOutput, _ColumnWidths);
             
-						byte[] bytes = serializedOutput.GetBuffer();
-						return bytes;
+						return serializedOutput.GetBuffer();
 					}
 
 					return null;

@@ -167,10 +167,9 @@ namespace ThreatModeling.DB
 				Product tmpProduct = new Product(dr["Name"].ToString(), dr["Description"].ToString());
 				al.Add(tmpProduct);
 			}
-			Product p = new Product();
 			// ToArray with the element type yields a typed Product array, and an empty result
 			// gives a zero-length array rather than null.
-			return (Product[])al.ToArray(p.GetType());
+			return (Product[])al.ToArray(typeof(Product));
 		}
 		
 		/// <summary>
@@ -197,8 +196,7 @@ namespace ThreatModeling.DB
 				Product tmpProduct = new Product(dr["Name"].ToString(), dr["Description"].ToString());
 				al.Add(tmpProduct);
 			}
-			Product p = new Product();
-			return (Product[])al.ToArray(p.GetType());
+			return (Product[])al.ToArray(typeof(Product));
 		}
 
 		/// <summary>
@@ -380,8 +378,7 @@ namespace ThreatModeling.DB
 				tmpFeature.RootFeature = ((int.Parse(dr["IsRoot"].ToString()) == 0) ? false : true);
 				al.Add(tmpFeature);
 			}
-			FeatureArea fa = new FeatureArea();
-			return (FeatureArea[])al.ToArray(fa.GetType());
+			return (FeatureArea[])al.ToArray(typeof(FeatureArea));
 		}
 
 		/// <summary>
@@ -447,8 +444,7 @@ namespace ThreatModeling.DB
 				tmpFeature.RootFeature = ((System.Boolean)dr["IsRoot"]);
 				al.Add(tmpFeature);
 			}
-			FeatureArea tfa = new FeatureArea();
-			return (FeatureArea[])al.ToArray(tfa.GetType());
+			return (FeatureArea[])al.ToArray(typeof(FeatureArea));
 		}
 		
 		/// <summary>
@@ -625,8 +621,7 @@ namespace ThreatModeling.DB
 				ThreatModel tmpTM = ThreatModel.CreateFromRow(dr);
 				al.Add(tmpTM);
 			}
-			ThreatModel tm = new ThreatModel();
-			return (ThreatModel[])al.ToArray(tm.GetType());
+			return (ThreatModel[])al.ToArray(typeof(ThreatModel));
 		}
 
 		/// <summary>
@@ -648,8 +643,7 @@ namespace ThreatModeling.DB
 				ThreatModel tmpTM = ThreatModel.CreateFromRow(dr);
 				al.Add(tmpTM);
 			}
-			ThreatModel tm = new ThreatModel();
-			return (ThreatModel[])al.ToArray(tm.GetType());
+			return (ThreatModel[])al.ToArray(typeof(ThreatModel));
 		}
 		
 		/// <summary>
@@ -670,8 +664,7 @@ namespace ThreatModeling.DB
 				ThreatModel tmpTM = ThreatModel.CreateFromRow(dr);
 				al.Add(tmpTM);
 			}
-			ThreatModel tm = new ThreatModel();
-			return (ThreatModel[])al.ToArray(tm.GetType());
+			return (ThreatModel[])al.ToArray(typeof(ThreatModel));
 		}
 
 		/// <summary>
@@ -690,8 +683,7 @@ namespace ThreatModeling.DB
 			{
 				return null;
 			}
-			ThreatModel tmp = ThreatModel.CreateFromRow(ds.Tables[0].Rows[0]);
-			return tmp;
+			return ThreatModel.CreateFromRow(ds.Tables[0].Rows[0]);
 		}
 
 		/// <summary>
