@@ -104,7 +104,7 @@ namespace Security.Tests
 			}
 		}
 
-		// The extension was compared case-sensitively, so a .VSD was parsed as XML and failed.
+		// The .vsd extension is matched in any case, so a .VSD is read as bytes.
 		[Fact]
 		public void LoadFileOfAnUpperCaseVsdFillsAlternateDfd()
 		{
@@ -121,7 +121,7 @@ namespace Security.Tests
 			}
 		}
 
-		// A DFD flagged for bytes but holding only XML used to throw while writing the null bytes.
+		// A DFD flagged for bytes but holding only XML opens blank, and leaving it stores its bytes.
 		[Fact]
 		public void DfdFlaggedForBytesWithoutThemOpensBlankAndGetsBytes()
 		{
