@@ -24,7 +24,7 @@ namespace ThreatModeling.CustomSVG
 		{
 			this.mouseDown = true;
 
-			ContainerPresenter parent = graphics.CurrentContainer;
+			ContainerPresenter parent = panel.CurrentContainer;
 			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 			start = pt;						
 		}
@@ -33,7 +33,7 @@ namespace ThreatModeling.CustomSVG
 		{
 			if (this.mouseDown)
 			{
-				ContainerPresenter parent = graphics.CurrentContainer;
+				ContainerPresenter parent = panel.CurrentContainer;
 				PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 				this.bounds = this.NormalizedBounds(start, pt);
@@ -46,7 +46,7 @@ namespace ThreatModeling.CustomSVG
 						circle = new Circle((Container)null);
 						CirclePresenter cp = new CirclePresenter(null, circle);
 						parent.AddChild(cp);
-						graphics.SelectShape(cp, false);
+						panel.SelectShape(cp, false);
 					}
 				}
 				if (circle != null)
@@ -65,7 +65,7 @@ namespace ThreatModeling.CustomSVG
 					circle.CY = new UnitOfMeasure(this.bounds.Top + ry, UnitType.px);
 					circle.R = new UnitOfMeasure(r, UnitType.px);
 
-					graphics.Invalidate();
+					panel.Invalidate();
 				}
 			}
 		}

@@ -27,7 +27,7 @@ namespace ThreatModeling.CustomSVG
 		{
 			this.mouseDown = true;
 
-			ContainerPresenter parent = this.graphics.CurrentContainer;
+			ContainerPresenter parent = this.panel.CurrentContainer;
 			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 			start = pt;
 			
@@ -58,7 +58,7 @@ namespace ThreatModeling.CustomSVG
 				newpoints[pos+2] = start;
 				path.path = new GraphicsPath();
 				path.path.AddBeziers(newpoints);
-				graphics.Invalidate();
+				panel.Invalidate();
 				return;
 			}
 
@@ -80,7 +80,7 @@ namespace ThreatModeling.CustomSVG
 
 		protected override void OnMouseMove(object sender, MouseEventArgs e)
 		{
-			ContainerPresenter parent = graphics.CurrentContainer;
+			ContainerPresenter parent = panel.CurrentContainer;
 			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 			if (this.mouseDown && this.path == null)
@@ -96,8 +96,8 @@ namespace ThreatModeling.CustomSVG
 					path.path.AddBezier(start.X, start.Y, pt.X, pt.Y, pt.X, pt.Y, pt.X, pt.Y);
 					PathPresenter pp = new PathPresenter(null,path);
 					parent.AddChild(pp);
-					graphics.SelectShape(pp,false);
-					graphics.Invalidate();
+					panel.SelectShape(pp,false);
+					panel.Invalidate();
 				}
 			}
 			else if (this.path != null)
@@ -108,7 +108,7 @@ namespace ThreatModeling.CustomSVG
 				for (int i = this.pos; i < path.path.PointCount; i++)
 				{newpoints[i] = pt;}
 				path.path = new GraphicsPath(newpoints, path.path.PathTypes);
-				graphics.Invalidate();
+				panel.Invalidate();
 			}
 		}
 		

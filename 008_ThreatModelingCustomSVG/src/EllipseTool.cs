@@ -23,7 +23,7 @@ namespace ThreatModeling.CustomSVG
 		{
 			this.mouseDown = true;
 
-			ContainerPresenter parent = graphics.CurrentContainer;
+			ContainerPresenter parent = panel.CurrentContainer;
 			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 			start = pt;					
@@ -33,7 +33,7 @@ namespace ThreatModeling.CustomSVG
 		{
 			if (this.mouseDown)
 			{
-				ContainerPresenter parent = graphics.CurrentContainer;
+				ContainerPresenter parent = panel.CurrentContainer;
 				PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 				this.bounds = this.NormalizedBounds(start, pt);
@@ -46,8 +46,8 @@ namespace ThreatModeling.CustomSVG
 						ellipse = new Ellipse((Container)null);
 						EllipsePresenter ep = new EllipsePresenter(null, ellipse);
 						parent.AddChild(ep);
-						graphics.SelectShape(ep, false);
-						graphics.Invalidate();
+						panel.SelectShape(ep, false);
+						panel.Invalidate();
 					}
 				}
 				if (this.ellipse != null)
@@ -62,7 +62,7 @@ namespace ThreatModeling.CustomSVG
 					ellipse.RX = new UnitOfMeasure(rx, UnitType.px);
 					ellipse.RY = new UnitOfMeasure(ry, UnitType.px);
 
-					graphics.Invalidate();
+					panel.Invalidate();
 				}
 			}
 		}

@@ -24,7 +24,7 @@ namespace ThreatModeling.CustomSVG
 		{
 			this.mouseDown = true;
 
-			ContainerPresenter parent = graphics.CurrentContainer;
+			ContainerPresenter parent = panel.CurrentContainer;
 			PointF pt = parent.GlobalToLocal(new PointF(e.X, e.Y));
 
 			start = pt;				
@@ -34,7 +34,7 @@ namespace ThreatModeling.CustomSVG
 		{
 			if (this.mouseDown)
 			{
-				ContainerPresenter parent = graphics.CurrentContainer;
+				ContainerPresenter parent = panel.CurrentContainer;
 				PointF pt = parent.GlobalToLocal(new PointF(e.X, e.Y));
 
 				// The line is only created after the pointer leaves the start point, so a click
@@ -54,15 +54,15 @@ namespace ThreatModeling.CustomSVG
 						line.Y2 = new UnitOfMeasure(pt.Y, UnitType.px);
 						LinePresenter lp = new LinePresenter(null, line);
 						parent.AddChild(lp);
-						graphics.SelectShape(lp, false);
-						graphics.Invalidate();
+						panel.SelectShape(lp, false);
+						panel.Invalidate();
 					}
 				}
 				else
 				{
 					line.X2 = new UnitOfMeasure(pt.X, UnitType.px);
 					line.Y2 = new UnitOfMeasure(pt.Y, UnitType.px);
-					graphics.Invalidate();
+					panel.Invalidate();
 				}
 			}
 		}

@@ -25,7 +25,7 @@ namespace ThreatModeling.CustomSVG
 		{
 			this.mouseDown = true;
 
-			ContainerPresenter parent = graphics.CurrentContainer;
+			ContainerPresenter parent = panel.CurrentContainer;
 			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 			start = pt;
 
@@ -73,12 +73,12 @@ namespace ThreatModeling.CustomSVG
 			newpoints[pos] = p;
 			polyline.path = new GraphicsPath();
 			polyline.path.AddLines(newpoints);
-			graphics.Invalidate();
+			panel.Invalidate();
 		}
 
 		protected override void OnMouseMove(object sender, MouseEventArgs e)
 		{	
-			ContainerPresenter parent = graphics.CurrentContainer;
+			ContainerPresenter parent = panel.CurrentContainer;
 			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 			if (this.mouseDown && this.polyline == null)
@@ -92,8 +92,8 @@ namespace ThreatModeling.CustomSVG
 					this.polyline.path.AddLine(start.X, start.Y, pt.X, pt.Y);
 					PolyLinePresenter plp = new PolyLinePresenter(null, polyline);
 					parent.AddChild(plp);
-					graphics.SelectShape(plp,false);
-					graphics.Invalidate();
+					panel.SelectShape(plp,false);
+					panel.Invalidate();
 					this.pos++;
 				}
 			}
@@ -104,7 +104,7 @@ namespace ThreatModeling.CustomSVG
 				PointF[] newpoints = polyline.path.PathData.Points;
 				newpoints[this.pos] = pt;
 				polyline.path = new GraphicsPath(newpoints, polyline.path.PathTypes);
-				graphics.Invalidate();
+				panel.Invalidate();
 			}
 		}
 		
@@ -117,7 +117,7 @@ namespace ThreatModeling.CustomSVG
 			if (this.dragging && this.polyline != null)
 			{
 				this.dragging = false;
-				ContainerPresenter parent = graphics.CurrentContainer;
+				ContainerPresenter parent = panel.CurrentContainer;
 				PointF pt = parent.GlobalToLocal(e.X, e.Y);
 				AddPoint(pt);
 			}	

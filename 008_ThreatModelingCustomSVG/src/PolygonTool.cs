@@ -26,7 +26,7 @@ namespace ThreatModeling.CustomSVG
 		{
 			this.mouseDown = true;
 
-			ContainerPresenter parent = graphics.CurrentContainer;
+			ContainerPresenter parent = panel.CurrentContainer;
 			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 			start = pt;
 			
@@ -73,12 +73,12 @@ namespace ThreatModeling.CustomSVG
 			polygon.path = new GraphicsPath();
 			polygon.path.AddLines(newpoints);
 			polygon.path.CloseFigure();
-			graphics.Invalidate();
+			panel.Invalidate();
 		}
 
 		protected override void OnMouseMove(object sender, MouseEventArgs e)
 		{
-			ContainerPresenter parent = graphics.CurrentContainer;
+			ContainerPresenter parent = panel.CurrentContainer;
 			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 			if (mouseDown && this.polygon == null)
@@ -91,8 +91,8 @@ namespace ThreatModeling.CustomSVG
 					this.polygon.path.AddLine(start.X, start.Y, pt.X, pt.Y);
 					PolygonPresenter pp = new PolygonPresenter(null,polygon);
 					parent.AddChild(pp);
-					graphics.SelectShape(pp,false);
-					graphics.Invalidate();
+					panel.SelectShape(pp,false);
+					panel.Invalidate();
 					this.pos++;
 				}
 			}
@@ -102,7 +102,7 @@ namespace ThreatModeling.CustomSVG
 				PointF[] newpoints = polygon.path.PathData.Points;
 				newpoints[this.pos] = pt;
 				polygon.path = new GraphicsPath(newpoints, polygon.path.PathTypes);
-				graphics.Invalidate();
+				panel.Invalidate();
 			}
 		}
 
@@ -115,7 +115,7 @@ namespace ThreatModeling.CustomSVG
 			if (this.dragging  && this.polygon != null)
 			{
 				this.dragging = false;
-				ContainerPresenter parent = graphics.CurrentContainer;
+				ContainerPresenter parent = panel.CurrentContainer;
 				PointF pt = parent.GlobalToLocal(e.X, e.Y);
 				AddPoint(pt);
 			}	

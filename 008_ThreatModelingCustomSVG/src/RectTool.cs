@@ -20,7 +20,7 @@ namespace ThreatModeling.CustomSVG
 		{
 			this.mouseDown = true;
 
-			ContainerPresenter parent = graphics.CurrentContainer;
+			ContainerPresenter parent = panel.CurrentContainer;
 			PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 			start = pt;	
@@ -30,7 +30,7 @@ namespace ThreatModeling.CustomSVG
 		{
 			if (this.mouseDown)
 			{
-				ContainerPresenter parent = graphics.CurrentContainer;
+				ContainerPresenter parent = panel.CurrentContainer;
 				PointF pt = parent.GlobalToLocal(e.X, e.Y);
 
 				// The bounds are normalized so a drag up or to the left still gives a positive
@@ -44,7 +44,7 @@ namespace ThreatModeling.CustomSVG
 						rect =new Rect((Container)null);
 						RectPresenter rp = new RectPresenter(null, rect);
 						parent.AddChild(rp);
-						graphics.SelectShape(rp,false);
+						panel.SelectShape(rp,false);
 					}
 				}
 				// This runs right after creation as well, so the first frame already shows the
@@ -56,7 +56,7 @@ namespace ThreatModeling.CustomSVG
 
 					rect.Width = new UnitOfMeasure(bounds.Width, UnitType.px);
 					rect.Height = new UnitOfMeasure(bounds.Height, UnitType.px);
-					graphics.Invalidate();
+					panel.Invalidate();
 				}
 			}
 		}

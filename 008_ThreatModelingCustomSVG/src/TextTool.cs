@@ -23,7 +23,7 @@ namespace ThreatModeling.CustomSVG
 
 		protected override void OnMouseDown(object sender, MouseEventArgs e)
 		{
-			ContainerPresenter parent = this.graphics.CurrentContainer;
+			ContainerPresenter parent = this.panel.CurrentContainer;
 			PointF pt = parent.GlobalToLocal(new PointF(e.X,e.Y));
 		
 			// A new, empty element on every press; typing goes to the element created by the most
@@ -37,7 +37,7 @@ namespace ThreatModeling.CustomSVG
 			// The presenter joins the current container, so the point is kept in that container's
 			// local coordinates.
 			parent.AddChild(tp);
-			this.graphics.Invalidate();
+			this.panel.Invalidate();
 		}
 
 		protected override void OnKeyDown(object sender, KeyEventArgs e)
@@ -65,7 +65,7 @@ namespace ThreatModeling.CustomSVG
 		
 		private void Invalidate()
 		{
-			this.graphics.Invalidate();
+			this.panel.Invalidate();
 
 		}
 		/// <summary>

@@ -11,14 +11,14 @@ namespace ThreatModeling.CustomSVG
 	public abstract class Tool
 	{
 		/// <summary>The panel drawn on.</summary>
-		protected SvgPanel graphics;
+		protected SvgPanel panel;
 		/// <summary>True while the Ctrl key is down.</summary>
 		protected bool CtrlKey;
 		ToolType type;
 
 		public Tool(SvgPanel g, ToolType type)
 		{
-			this.graphics = g;
+			this.panel = g;
 			this.type = type;
 			g.MouseDown += new MouseEventHandler(OnMouseDown);
 			g.MouseMove += new MouseEventHandler(OnMouseMove);
@@ -72,13 +72,13 @@ namespace ThreatModeling.CustomSVG
 
 		public virtual void Dispose()
 		{
-			graphics.MouseDown -= new MouseEventHandler(OnMouseDown);
-			graphics.MouseMove -= new MouseEventHandler(OnMouseMove);
-			graphics.MouseUp -= new MouseEventHandler(OnMouseUp);
-			graphics.DoubleClick -= new EventHandler(OnDoubleClick);
-			graphics.KeyDown -= new KeyEventHandler(OnKeyDown);
-			graphics.KeyUp -= new KeyEventHandler(OnKeyUp);
-			graphics.KeyPress -= new KeyPressEventHandler(OnKeyPress);
+			panel.MouseDown -= new MouseEventHandler(OnMouseDown);
+			panel.MouseMove -= new MouseEventHandler(OnMouseMove);
+			panel.MouseUp -= new MouseEventHandler(OnMouseUp);
+			panel.DoubleClick -= new EventHandler(OnDoubleClick);
+			panel.KeyDown -= new KeyEventHandler(OnKeyDown);
+			panel.KeyUp -= new KeyEventHandler(OnKeyUp);
+			panel.KeyPress -= new KeyPressEventHandler(OnKeyPress);
 		}
 	}
 }
