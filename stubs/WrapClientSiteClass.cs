@@ -1,7 +1,7 @@
 // Stand-in for WrapClientSiteClass, the program's native COM helper that wraps a hosted ActiveX
 // control's client site and moves the control's toolbars into a form. There is no COM here and the
 // drawing control is a stand-in, so there is no client site to wrap: each call does nothing.
-// Compiled into 009_TMGui (TMGui.csproj).
+// Compiled into TMGui (TMGui.csproj).
 using System;
 
 
