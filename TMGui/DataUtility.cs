@@ -110,8 +110,7 @@ namespace TMGui
                     }
 				}
 		        
-                if(tree!=null && users != null)
-                    return true;
+                return true;
 		    }
 		    
 		    if(tmadmin.StrLastSqlException!=null)
