@@ -22,19 +22,26 @@ namespace Security.Tests
 			}
 		}
 
+		// How many pixels of two same-sized pictures differ.
+		internal static int DifferingPixels(Bitmap a, Bitmap b)
+		{
+			int diff = 0;
+			for (int x = 0; x < a.Width; x++)
+				for (int y = 0; y < a.Height; y++)
+					if (a.GetPixel(x, y) != b.GetPixel(x, y)) diff++;
+			return diff;
+		}
+
 		[Fact]
 		public void LaysOutTreeWithAndPairIntoBitmap()
 		{
 			Bitmap plain = Draw(false), and = Draw(true);
-			int dark = 0, diff = 0;
+			int dark = 0;
 			for (int x = 0; x < and.Width; x++)
 				for (int y = 0; y < and.Height; y++)
-				{
 					if (and.GetPixel(x, y).R < 128) dark++;
-					if (and.GetPixel(x, y) != plain.GetPixel(x, y)) diff++;
-				}
 			Assert.True(dark > 500);
-			Assert.True(diff > 20, "the AND arc is drawn");
+			Assert.True(DifferingPixels(and, plain) > 20, "the AND arc is drawn");
 		}
 	}
 }

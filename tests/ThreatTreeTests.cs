@@ -81,11 +81,7 @@ namespace Security.Tests
 			vis.Graph.edge[2].andEdge = null;
 			vis.Graph = vis.Graph;
 			System.Drawing.Bitmap none = vis.GetAsBitmap();
-			int differ = 0;
-			for (int x = 0; x < arc.Width; x++)
-				for (int y = 0; y < arc.Height; y++)
-					if (arc.GetPixel(x, y) != none.GetPixel(x, y))
-						differ++;
+			int differ = GraphLayoutTests.DifferingPixels(arc, none);
 			Assert.True(differ > 20, differ + " pixels differ");
 		}
 
