@@ -66,6 +66,9 @@ namespace Security.Tests
 				for (int y = 180; y < 199; y++)
 					if (b.GetPixel(x, y).R < 128) ink++;
 			Assert.True(ink > 20, "the label is drawn");
+			// "inherit" takes the parent's fill even when the grandparent has none.
+			c.LoadXml("<svg xmlns='http://www.w3.org/2000/svg'><g fill='lime'><rect fill='inherit' x='10' y='10' width='60' height='40' /></g></svg>");
+			Assert.Equal(Color.Lime.ToArgb(), c.GetAsBitmap().GetPixel(40, 30).ToArgb());
 		}
 
 		[Theory]
@@ -141,6 +144,12 @@ namespace Security.Tests
 			Canvas c = new Canvas();
 			c.LoadXml("<svg xmlns='http://www.w3.org/2000/svg'><path d='M 10 10 L 50 10 50 50 Z M 60,60 C 70,70 80,80 90,90 S 110,110 120,120' /></svg>");
 			Assert.Contains("d=\"M 10,10 L 50,10 50,50 z M 60,60 C 70,70 80,80 90,90 100,100 110,110 120,120\"", c.GetXml());
+			// A curve after a line starts at the line's end; relative curve points count from the
+			// segment's start; h, v and m draw and move as their absolute forms do.
+			c.LoadXml("<svg xmlns='http://www.w3.org/2000/svg'><path d='M 10 10 L 20 10 C 30 10 40 20 50 30 c 10 0 20 0 30 0 s 20 10 30 10' />"
+				+ "<path d='M 0 0 H 10 V 10 m 0 10 h -10 v -5' /></svg>");
+			Assert.Contains("d=\"M 10,10 L 20,10 C 30,10 40,20 50,30 60,30 70,30 80,30 90,30 100,40 110,40\"", c.GetXml());
+			Assert.Contains("d=\"M 0,0 L 10,0 10,10 M 10,20 L 0,20 0,15\"", c.GetXml());
 		}
 
 		[Fact]

@@ -207,8 +207,7 @@ namespace ThreatModeling.CustomSVG.svg {
                     if (c.Attrs != null)
                     {
                         result = c.Attrs.GetProperty(name);
-                        if (result is string && (string)result == "inherit")
-                            Parent_is_inherited = true;
+                        Parent_is_inherited = result is string && (string)result == "inherit";
                     }
                 }
                 if (class_to_find == null && c.Class != null)
@@ -793,6 +792,10 @@ namespace ThreatModeling.CustomSVG.svg {
             char cmd = '\0';
 
             PointF last_point = new PointF(0, 0);
+            // Relative coordinates are offset from the start of their segment; a segment holds
+            // three points for "c", two for "s" and one for the other commands.
+            PointF origin = last_point;
+            int segment_points = 0;
 
             bool relative = false;
 
@@ -823,16 +826,16 @@ namespace ThreatModeling.CustomSVG.svg {
                             path.CloseFigure();
                     }
                     cmd = c;
-                    // Lower-case commands are relative: each coordinate is offset from the
-                    // previous point.
+                    // Lower-case commands are relative to the start of each segment.
                     relative = Char.IsLower(cmd);
+                    segment_points = 0;
                     i++;
                     continue;
                 }
 
                 float x = SvgConvert.ParseNumber(data, ref i, 0);
                 if (relative)
-                    x = last_point.X + x;
+                    x = origin.X + x;
 
                 float y = last_point.Y;
                 if (cmd != 'H' && cmd != 'h')
@@ -848,18 +851,20 @@ namespace ThreatModeling.CustomSVG.svg {
                         // gives last.Y plus the value. For example, with the last point at (3,4),
                         // "v 2" gives (3,6).
                         if (relative)
-                            y = y - last_point.X + last_point.Y;
+                            y = y - origin.X + origin.Y;
                     }
                     else
                     {
                         y = SvgConvert.ParseNumber(data, ref i, 0);
                         if (relative)
-                            y = last_point.Y + y;
+                            y = origin.Y + y;
                     }
                 }
                 PointF pf = new PointF(x, y);
                 last_point = pf;
                 points.Add(pf);
+                if (++segment_points % (cmd == 'c' ? 3 : cmd == 's' ? 2 : 1) == 0)
+                    origin = pf;
             }
             //append everything we've got
             AddPath(cmd, points, path);
@@ -870,12 +875,17 @@ namespace ThreatModeling.CustomSVG.svg {
             switch (cmd)
             {
                 case 'M':
+                case 'm':
                     // A move starts a new figure; its point stays and begins the next run.
                     shape.StartFigure();
                     break;
 
                 case 'L':
                 case 'l':
+                case 'H':
+                case 'h':
+                case 'V':
+                case 'v':
                     {
                         if (points.Count > 1)
                         {
@@ -897,10 +907,11 @@ namespace ThreatModeling.CustomSVG.svg {
                     {
                         if (points.Count > 0)
                         {
+                            // GDI+ expects one start point plus three points per curve; after a
+                            // move the move's point is the start, else the current end point.
+                            if (points.Count % 3 == 0 && shape.PointCount > 0)
+                                points.Insert(0, shape.PathPoints[shape.PointCount - 1]);
                             PointF[] path = (PointF[])points.ToArray(typeof(PointF));
-                            // Control and end points are passed straight through, so the count
-                            // must fit the cubic Bezier layout that GDI+ expects: one start point
-                            // plus three points per curve.
                             shape.AddBeziers(path);
                             points.Clear();
                         }
